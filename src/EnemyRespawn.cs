@@ -22,7 +22,7 @@ public class EnemyRespawn : RespawnSystem {
 	
 	string bossName = string.Empty;
 	float gameTimer = 120;
-	bool active;
+	[System.NonSerialized] public bool active;
 	float driveDelay = 10;
 	float timerDelay2a = 2;
 	float timerDelay2b = 3;

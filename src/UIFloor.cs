@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class UIFloor : GameSystem
 {
-	bool active;
+	[System.NonSerialized] public bool active;
 	bool appear = true;
 	void Start()
 	{

@@ -1,0 +1,15 @@
+// The scenes the scripts were written for, built as code: each registers a builder with the engine.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void Register()
+	{
+		Engine.scenes["Boot"] = Boot;
+	}
+
+	static void Boot()
+	{
+		new GameObject("Data").AddComponent<Data>();
+	}
+}
