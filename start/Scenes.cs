@@ -6,6 +6,7 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.scenes["Boot"] = Boot;
+		Engine.scenes["Standard"] = StandardScene;
 	}
 
 	static void Boot()

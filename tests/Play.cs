@@ -1,0 +1,59 @@
+// Drives the start's own scenes through the engine's frame loop and keeps the screen it prints.
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play
+{
+	public readonly StringWriter screen = new StringWriter();
+	public readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+	// A fresh game: Data as at program start, seed 0, its own PlayerPrefs file; prefs lines such as
+	// "Clear=1" are written there first.
+	public Play(params string[] prefLines)
+	{
+		foreach (FieldInfo f in typeof(Data).GetFields(BindingFlags.Static | BindingFlags.Public))
+		{
+			f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+		if (prefLines.Length > 0) File.WriteAllLines(prefs, prefLines);
+		Engine.Reset(0, prefs);
+		Engine.output = screen;
+		Scenes.Register();
+	}
+
+	public Play Load(string scene) { Engine.Load(scene); return this; }
+
+	// Keys as in a --keys file, times counted from now.
+	public Play Keys(params string[] lines)
+	{
+		for (int i = 0; i < lines.Length; i++)
+		{
+			string[] p = lines[i].Split(' ');
+			Engine.Press(p[1], Engine.time + float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 0f);
+		}
+		return this;
+	}
+
+	public Play Run(float seconds) { Engine.Run(seconds); return this; }
+
+	public string Text { get { return screen.ToString(); } }
+
+	// Runs until the screen shows the text, for at most the given seconds.
+	public bool Until(string text, float seconds)
+	{
+		int end = Engine.frame + (int)(seconds * 60);
+		while (Engine.frame < end)
+		{
+			if (Text.Contains(text)) return true;
+			Engine.Frame();
+		}
+		return Text.Contains(text);
+	}
+
+	public string Prefs { get { return File.Exists(prefs) ? File.ReadAllText(prefs) : ""; } }
+}
