@@ -1,0 +1,7 @@
+// The Ending scene, and floor 15's UI and clear.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static GameObject ExClearUncle1Prefab() { return null; }
+}

@@ -1,0 +1,6 @@
+// The Title scene.
+using UnityEngine;
+
+public static partial class Scenes
+{
+}
