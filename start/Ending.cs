@@ -3,5 +3,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	static void EndingScene() { }
+
 	static GameObject ExClearUncle1Prefab() { return null; }
 }

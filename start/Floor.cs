@@ -3,5 +3,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	static void FloorScene() { }
+
 	static GameObject ClearUnclePrefab() { return null; }
 }

@@ -7,6 +7,9 @@ public static partial class Scenes
 	{
 		Engine.scenes["Boot"] = Boot;
 		Engine.scenes["Standard"] = StandardScene;
+		Engine.scenes["Title"] = TitleScene;
+		Engine.scenes["Floor"] = FloorScene;
+		Engine.scenes["Ending"] = EndingScene;
 	}
 
 	static void Boot()

@@ -3,4 +3,5 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	static void TitleScene() { }
 }
