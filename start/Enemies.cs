@@ -7,4 +7,9 @@ public static partial class Scenes
 	static void Enemies(EnemyRespawn respawn) { }
 
 	static GameObject UncleDiePrefab() { return null; }
+
+	// Also used by the bee boxes (Floor) and by the bosses' magic.
+	static GameObject BeePrefab() { return null; }
+	static GameObject SnakePrefab() { return null; }
+	static GameObject DragonPrefab() { return null; }
 }
