@@ -8,9 +8,9 @@ public class IntroTests
 	public void IntroRunsSlashSignAndLogoThenAsksForTitle()
 	{
 		Play play = new Play().Load("Boot");
-		Assert.True(play.Until("LoadLevel Title", 20f));
+		Assert.True(play.Until("load Title", 20f));
 		string text = play.Text;
-		string[] order = { "load Standard", "+ SlashImageFront", "+ SlashFlash", "+ FadeOut", "load Standard", "+ PresentBy", "+ SndSign", "load Standard", "+ LogoKungFu", "+ SndGameLogo", "! LoadLevel Title" };
+		string[] order = { "load Standard", "+ SlashImageFront", "+ SlashFlash", "+ FadeOut", "load Standard", "+ PresentBy", "+ SndSign", "load Standard", "+ LogoKungFu", "+ SndGameLogo", "load Title" };
 		int at = 0;
 		foreach (string step in order)
 		{
