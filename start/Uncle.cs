@@ -25,8 +25,8 @@ public static partial class Scenes
 		uncle.colPunch = AttackBox("UncleColPunch", 24f, 12f, 44f);
 		uncle.colSquatKick = AttackBox("UncleColSquatKick", 28f, 12f, 8f);
 		uncle.colSquatPunch = AttackBox("UncleColSquatPunch", 24f, 12f, 26f);
-		uncle.colJumpKick = AttackBox("UncleColJumpKick", 28f, 16f, 24f);
-		uncle.colJumpPunch = AttackBox("UncleColJumpPunch", 24f, 12f, 40f);
+		uncle.colJumpKick = AttackBox("UncleColJumpKick", 28f, 24f, 8f);
+		uncle.colJumpPunch = AttackBox("UncleColJumpPunch", 24f, 16f, 16f);
 
 		uncle.fadeOut = FadeOutPrefab();
 		uncle.clearUncle = ClearUnclePrefab();
