@@ -38,8 +38,8 @@ public static partial class Scenes
 		StatusUI(ui);
 	}
 
-	// The HP bars, score, top score, lives and cycle of a UI object (the Floor's "UI" and floor 15's "ExUI").
-	public static void StatusUI(GameObject ui)
+	// The HP bars, score, top score, lives and cycle.
+	static void StatusUI(GameObject ui)
 	{
 		GameObject hp = Child(ui, "UIPlayerHP", -100f, 120f, 0f);
 		Sprite(hp, 1f);
