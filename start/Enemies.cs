@@ -26,19 +26,20 @@ public static partial class Scenes
 		return go;
 	}
 
-	// Also used by the bee boxes (Floor) and by the bosses' magic.
+	// The bee boxes' bee (Floor).
 	static GameObject BeePrefab()
 	{
-		GameObject go = EnemyBody("Bee", 20f, 16f, "Bee");
+		GameObject go = EnemyBody("Bee", 20f, 16f);
 		Bee bee = Add<Bee>(go);
 		bee.sp = go.GetComponent<exSprite>();
-		bee.spAnim = go.GetComponent<exSpriteAnimation>();
+		bee.spAnim = Anim(go, "Bee");
 		bee.scoreGet = ScorePrefab();
 		bee.disappearS = DisappearSPrefab();
 		bee.sndAppDis = Snd("SndAppDis", false);
 		return go;
 	}
 
+	// The magic ball's bee, and with the snake and the dragon what the bosses' magic makes.
 	static GameObject BeeBPrefab()
 	{
 		GameObject go = Prefab("BeeB", null);
@@ -54,20 +55,20 @@ public static partial class Scenes
 
 	static GameObject SnakePrefab()
 	{
-		GameObject go = EnemyBody("Snake", 24f, 12f, "SnakeWalk");
+		GameObject go = EnemyBody("Snake", 24f, 12f);
 		Snake snake = Add<Snake>(go);
 		snake.sp = go.GetComponent<exSprite>();
-		snake.spAnim = go.GetComponent<exSpriteAnimation>();
+		snake.spAnim = Anim(go, "SnakeWalk");
 		snake.hit = HitPrefab();
 		return go;
 	}
 
 	static GameObject DragonPrefab()
 	{
-		GameObject go = EnemyBody("Dragon", 32f, 64f, "AppearL");
+		GameObject go = EnemyBody("Dragon", 32f, 64f);
 		Dragon dragon = Add<Dragon>(go);
 		dragon.sp = go.GetComponent<exSprite>();
-		dragon.spAnim = go.GetComponent<exSpriteAnimation>();
+		dragon.spAnim = Anim(go, "AppearL");
 		dragon.scoreGet = ScorePrefab();
 		dragon.sndAppDis = Snd("SndAppDis", false);
 		dragon.dragonFire = Child(go, "DragonFire", 36f, 0f, 0f);
@@ -89,10 +90,10 @@ public static partial class Scenes
 
 	static GameObject ManPrefab()
 	{
-		GameObject go = EnemyBody("Man", 20f, 60f, "ManWalkA1");
+		GameObject go = EnemyBody("Man", 20f, 60f);
 		Man man = Add<Man>(go);
 		man.sp = go.GetComponent<exSprite>();
-		man.spAnim = go.GetComponent<exSpriteAnimation>();
+		man.spAnim = Anim(go, "ManWalkA1");
 		man.hit = HitPrefab();
 		man.scoreGet = ScorePrefab();
 		man.sndHitLimb = Snd("SndHitLimb", false);
@@ -112,10 +113,10 @@ public static partial class Scenes
 
 	static GameObject KnifeManPrefab(GameObject knife)
 	{
-		GameObject go = EnemyBody("KnifeMan", 20f, 60f, "KnifeManWalk");
+		GameObject go = EnemyBody("KnifeMan", 20f, 60f);
 		KnifeMan knifeMan = Add<KnifeMan>(go);
 		knifeMan.sp = go.GetComponent<exSprite>();
-		knifeMan.spAnim = go.GetComponent<exSpriteAnimation>();
+		knifeMan.spAnim = Anim(go, "KnifeManWalk");
 		knifeMan.knife = knife;
 		knifeMan.knifeManDie = BodyPrefab("KnifeManDie");
 		knifeMan.hit = HitPrefab();
@@ -126,10 +127,10 @@ public static partial class Scenes
 
 	static GameObject ChildPrefab()
 	{
-		GameObject go = EnemyBody("Child", 16f, 40f, "ChildWalk");
+		GameObject go = EnemyBody("Child", 16f, 40f);
 		Child child = Add<Child>(go);
 		child.sp = go.GetComponent<exSprite>();
-		child.spAnim = go.GetComponent<exSpriteAnimation>();
+		child.spAnim = Anim(go, "ChildWalk");
 		child.hit = HitPrefab();
 		child.scoreGet = ScorePrefab();
 		child.sndHitLimb = Snd("SndHitLimb", false);
@@ -171,7 +172,7 @@ public static partial class Scenes
 
 	static GameObject SnakeDownPrefab()
 	{
-		GameObject go = EnemyBody("SnakeDown", 16f, 24f, null);
+		GameObject go = EnemyBody("SnakeDown", 16f, 24f);
 		SnakeDown snakeDown = Add<SnakeDown>(go);
 		snakeDown.sp = go.GetComponent<exSprite>();
 		snakeDown.snake = SnakePrefab();
@@ -184,10 +185,9 @@ public static partial class Scenes
 
 	static GameObject DragonDownPrefab()
 	{
-		GameObject go = Prefab("DragonDown", null);
-		Box(go, 24f, 32f, Deep, true, 0f, 16f);
+		GameObject go = EnemyBody("DragonDown", 24f, 32f);
 		DragonDown dragonDown = Add<DragonDown>(go);
-		dragonDown.sp = Sprite(go, 1f);
+		dragonDown.sp = go.GetComponent<exSprite>();
 		dragonDown.dragon = DragonPrefab();
 		dragonDown.scoreGet = ScorePrefab();
 		dragonDown.disappearS = DisappearSPrefab();
@@ -217,10 +217,10 @@ public static partial class Scenes
 
 	static GameObject ZombiePrefab()
 	{
-		GameObject go = EnemyBody("Zombie", 20f, 60f, null);
+		GameObject go = EnemyBody("Zombie", 20f, 60f);
 		Zombie zombie = Add<Zombie>(go);
 		zombie.sp = go.GetComponent<exSprite>();
-		zombie.spAnim = go.GetComponent<exSpriteAnimation>();
+		zombie.spAnim = Anim(go, null);
 		zombie.hit = HitPrefab();
 		zombie.scoreGet = ScorePrefab();
 		zombie.sndHitLimb = Snd("SndHitLimb", false);
@@ -242,10 +242,10 @@ public static partial class Scenes
 
 	static GameObject ZomDogPrefab()
 	{
-		GameObject go = EnemyBody("ZomDog", 32f, 24f, "ZomDogRun");
+		GameObject go = EnemyBody("ZomDog", 32f, 24f);
 		ZomDog zomDog = Add<ZomDog>(go);
 		zomDog.sp = go.GetComponent<exSprite>();
-		zomDog.spAnim = go.GetComponent<exSpriteAnimation>();
+		zomDog.spAnim = Anim(go, "ZomDogRun");
 		zomDog.hit = HitPrefab();
 		zomDog.scoreGet = ScorePrefab();
 		zomDog.sndHitLimb = Snd("SndHitLimb", false);
@@ -257,10 +257,10 @@ public static partial class Scenes
 
 	static GameObject JiangShiPrefab()
 	{
-		GameObject go = EnemyBody("JiangShi", 20f, 60f, null);
+		GameObject go = EnemyBody("JiangShi", 20f, 60f);
 		JiangShi jiangShi = Add<JiangShi>(go);
 		jiangShi.sp = go.GetComponent<exSprite>();
-		jiangShi.spAnim = go.GetComponent<exSpriteAnimation>();
+		jiangShi.spAnim = Anim(go, null);
 		jiangShi.hit = HitPrefab();
 		jiangShi.sndJiangShiGrounding = Snd("SndJiangShiGrounding", false);
 		jiangShi.sndZombieDie = Snd("SndZombieDie", false);
@@ -276,11 +276,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	// An enemy root: tag Enemy, a sprite animation, a trigger body box standing on its position.
-	static GameObject EnemyBody(string name, float width, float height, string clip)
+	// An enemy root: tag Enemy, a sprite, a trigger body box standing on its position.
+	static GameObject EnemyBody(string name, float width, float height)
 	{
 		GameObject go = Prefab(name, "Enemy");
-		Anim(go, clip);
+		Sprite(go, 1f);
 		Box(go, width, height, Deep, true, 0f, height / 2f);
 		return go;
 	}
