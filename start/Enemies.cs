@@ -29,10 +29,10 @@ public static partial class Scenes
 	// The bee boxes' bee (Floor).
 	static GameObject BeePrefab()
 	{
-		GameObject go = EnemyBody("Bee", 20f, 16f);
+		GameObject go = EnemyBody("Bee", 20f, 16f, "Bee");
 		Bee bee = Add<Bee>(go);
 		bee.sp = go.GetComponent<exSprite>();
-		bee.spAnim = Anim(go, "Bee");
+		bee.spAnim = go.GetComponent<exSpriteAnimation>();
 		bee.scoreGet = ScorePrefab();
 		bee.disappearS = DisappearSPrefab();
 		bee.sndAppDis = Snd("SndAppDis", false);
@@ -55,20 +55,20 @@ public static partial class Scenes
 
 	static GameObject SnakePrefab()
 	{
-		GameObject go = EnemyBody("Snake", 24f, 12f);
+		GameObject go = EnemyBody("Snake", 24f, 12f, "SnakeWalk");
 		Snake snake = Add<Snake>(go);
 		snake.sp = go.GetComponent<exSprite>();
-		snake.spAnim = Anim(go, "SnakeWalk");
+		snake.spAnim = go.GetComponent<exSpriteAnimation>();
 		snake.hit = HitPrefab();
 		return go;
 	}
 
 	static GameObject DragonPrefab()
 	{
-		GameObject go = EnemyBody("Dragon", 32f, 64f);
+		GameObject go = EnemyBody("Dragon", 32f, 64f, "AppearL");
 		Dragon dragon = Add<Dragon>(go);
 		dragon.sp = go.GetComponent<exSprite>();
-		dragon.spAnim = Anim(go, "AppearL");
+		dragon.spAnim = go.GetComponent<exSpriteAnimation>();
 		dragon.scoreGet = ScorePrefab();
 		dragon.sndAppDis = Snd("SndAppDis", false);
 		dragon.dragonFire = Child(go, "DragonFire", 36f, 0f, 0f);
@@ -90,10 +90,10 @@ public static partial class Scenes
 
 	static GameObject ManPrefab()
 	{
-		GameObject go = EnemyBody("Man", 20f, 60f);
+		GameObject go = EnemyBody("Man", 20f, 60f, "ManWalkA1");
 		Man man = Add<Man>(go);
 		man.sp = go.GetComponent<exSprite>();
-		man.spAnim = Anim(go, "ManWalkA1");
+		man.spAnim = go.GetComponent<exSpriteAnimation>();
 		man.hit = HitPrefab();
 		man.scoreGet = ScorePrefab();
 		man.sndHitLimb = Snd("SndHitLimb", false);
@@ -113,10 +113,10 @@ public static partial class Scenes
 
 	static GameObject KnifeManPrefab(GameObject knife)
 	{
-		GameObject go = EnemyBody("KnifeMan", 20f, 60f);
+		GameObject go = EnemyBody("KnifeMan", 20f, 60f, "KnifeManWalk");
 		KnifeMan knifeMan = Add<KnifeMan>(go);
 		knifeMan.sp = go.GetComponent<exSprite>();
-		knifeMan.spAnim = Anim(go, "KnifeManWalk");
+		knifeMan.spAnim = go.GetComponent<exSpriteAnimation>();
 		knifeMan.knife = knife;
 		knifeMan.knifeManDie = BodyPrefab("KnifeManDie");
 		knifeMan.hit = HitPrefab();
@@ -127,10 +127,10 @@ public static partial class Scenes
 
 	static GameObject ChildPrefab()
 	{
-		GameObject go = EnemyBody("Child", 16f, 40f);
+		GameObject go = EnemyBody("Child", 16f, 40f, "ChildWalk");
 		Child child = Add<Child>(go);
 		child.sp = go.GetComponent<exSprite>();
-		child.spAnim = Anim(go, "ChildWalk");
+		child.spAnim = go.GetComponent<exSpriteAnimation>();
 		child.hit = HitPrefab();
 		child.scoreGet = ScorePrefab();
 		child.sndHitLimb = Snd("SndHitLimb", false);
@@ -172,7 +172,7 @@ public static partial class Scenes
 
 	static GameObject SnakeDownPrefab()
 	{
-		GameObject go = EnemyBody("SnakeDown", 16f, 24f);
+		GameObject go = EnemyBody("SnakeDown", 16f, 24f, null);
 		SnakeDown snakeDown = Add<SnakeDown>(go);
 		snakeDown.sp = go.GetComponent<exSprite>();
 		snakeDown.snake = SnakePrefab();
@@ -185,7 +185,7 @@ public static partial class Scenes
 
 	static GameObject DragonDownPrefab()
 	{
-		GameObject go = EnemyBody("DragonDown", 24f, 32f);
+		GameObject go = EnemyBody("DragonDown", 24f, 32f, null);
 		DragonDown dragonDown = Add<DragonDown>(go);
 		dragonDown.sp = go.GetComponent<exSprite>();
 		dragonDown.dragon = DragonPrefab();
@@ -217,10 +217,10 @@ public static partial class Scenes
 
 	static GameObject ZombiePrefab()
 	{
-		GameObject go = EnemyBody("Zombie", 20f, 60f);
+		GameObject go = EnemyBody("Zombie", 20f, 60f, null);
 		Zombie zombie = Add<Zombie>(go);
 		zombie.sp = go.GetComponent<exSprite>();
-		zombie.spAnim = Anim(go, null);
+		zombie.spAnim = go.GetComponent<exSpriteAnimation>();
 		zombie.hit = HitPrefab();
 		zombie.scoreGet = ScorePrefab();
 		zombie.sndHitLimb = Snd("SndHitLimb", false);
@@ -242,10 +242,10 @@ public static partial class Scenes
 
 	static GameObject ZomDogPrefab()
 	{
-		GameObject go = EnemyBody("ZomDog", 32f, 24f);
+		GameObject go = EnemyBody("ZomDog", 32f, 24f, "ZomDogRun");
 		ZomDog zomDog = Add<ZomDog>(go);
 		zomDog.sp = go.GetComponent<exSprite>();
-		zomDog.spAnim = Anim(go, "ZomDogRun");
+		zomDog.spAnim = go.GetComponent<exSpriteAnimation>();
 		zomDog.hit = HitPrefab();
 		zomDog.scoreGet = ScorePrefab();
 		zomDog.sndHitLimb = Snd("SndHitLimb", false);
@@ -257,10 +257,10 @@ public static partial class Scenes
 
 	static GameObject JiangShiPrefab()
 	{
-		GameObject go = EnemyBody("JiangShi", 20f, 60f);
+		GameObject go = EnemyBody("JiangShi", 20f, 60f, null);
 		JiangShi jiangShi = Add<JiangShi>(go);
 		jiangShi.sp = go.GetComponent<exSprite>();
-		jiangShi.spAnim = Anim(go, null);
+		jiangShi.spAnim = go.GetComponent<exSpriteAnimation>();
 		jiangShi.hit = HitPrefab();
 		jiangShi.sndJiangShiGrounding = Snd("SndJiangShiGrounding", false);
 		jiangShi.sndZombieDie = Snd("SndZombieDie", false);
@@ -276,11 +276,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	// An enemy root: tag Enemy, a sprite, a trigger body box standing on its position.
-	static GameObject EnemyBody(string name, float width, float height)
+	// An enemy root: tag Enemy, a sprite animation, a trigger body box standing on its position.
+	static GameObject EnemyBody(string name, float width, float height, string clip)
 	{
 		GameObject go = Prefab(name, "Enemy");
-		Sprite(go, 1f);
+		Anim(go, clip);
 		Box(go, width, height, Deep, true, 0f, height / 2f);
 		return go;
 	}
