@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests
+{
+	[Fact]
+	public void MenComeOnFloorOneAndKicksKillThemForScore()
+	{
+		Play play = OnFloor(1, 3);
+		play.Keys("0 a 10");
+		for (int i = 0; i < 30; i++) play.Keys(Seconds(0.1f + 0.3f * i) + " j");
+		Assert.True(play.Until("+ Man ", 3f));
+		play.Run(10f);
+		string text = play.Text;
+		int kills = Count(text, "+ ManDie ");
+		Assert.True(kills >= 3, text);
+		Assert.Equal(kills, Count(text, "+ Score "));
+		Assert.Equal(kills, Count(text, "+ SndHitLimb"));
+		Assert.True(Count(text, "+ Hit ") >= kills);
+		Assert.True(Count(text, "- ManDie") >= 3);
+		Assert.Equal(100f * kills, Data.score);
+	}
+
+	[Fact]
+	public void MenHoldTheUncleDrainingFasterPerCatcherUntilThreeQuickPressesFreeHim()
+	{
+		Play play = OnFloor(1, 3);
+		Uncle uncle = TheUncle();
+		Assert.True(play.Until("+ ManCatch ", 8f));
+		GameObject catcher = GameObject.FindWithTag("Catcher");
+		Assert.Equal("ManCatch", catcher.name);
+		Assert.True(uncle.arrest);
+		Assert.True(catcher.transform.position.x < uncle.transform.position.x);
+		Assert.Equal(5.5f + 2f * 1, Drain(uncle), 2);
+
+		while (Catchers(uncle) < 3 && Engine.time < 30f) Engine.Frame();
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Catcher").Length);
+		Assert.Equal(5.5f + 2f * 3, Drain(uncle), 2);
+
+		play.Keys("0 k", "0.15 k", "0.3 k").Run(0.4f);
+		Assert.False(uncle.arrest);
+		Assert.Equal(0, Catchers(uncle));
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Catcher"));
+		Assert.Equal(3, Count(play.Text, "+ ManDie "));
+		Assert.Equal(2, Count(play.Text, "+ SndUntie"));
+		Assert.Equal(0f, Data.score);
+		Assert.Equal(0f, Drain(uncle));
+	}
+
+	[Fact]
+	public void DeathCostsALifeAndReplaysTheFloorThenGameOverGoesToTitle()
+	{
+		Play play = new Play();
+		Data.floor = 1;
+		Data.life = 1;
+		Data.opening = true;
+		play.Load("Floor");
+		Assert.True(play.Until("+ UncleDie ", 40f));
+		Assert.Contains("+ OpFamily", play.Text);
+		Assert.Null(GameObject.FindWithTag("Player"));
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
+		{
+			Assert.Equal(50, enemy.GetComponent<GameSystem>().state);
+		}
+
+		int mark = play.Text.Length;
+		Assert.True(play.Until("- UncleDie", 2f));
+		Assert.True(UntilAfter(play, mark, "load Floor", 5f));
+		Assert.Equal(new[] { 1, 0 }, new[] { Data.floor, Data.life });
+		mark = play.Text.Length;
+		Assert.True(UntilAfter(play, mark, "+ UncleDie ", 40f));
+		Assert.True(UntilAfter(play, mark, "load Title", 10f));
+		string after = play.Text.Substring(mark);
+		Assert.DoesNotContain("+ OpFamily", after);
+		InOrder(after, "+ UncleDie ", "- ManCatch", "+ TextGameOver", "+ SndGameOver", "+ FadeOut", "load Title");
+		Assert.Equal(0, Data.floor);
+	}
+
+	[Fact]
+	public void FloorTwoDropsSnakesDragonsAndBombsThatHurtAndFlinchTheUncle()
+	{
+		Play play = OnFloor(2, 3);
+		Uncle uncle = TheUncle();
+		float hp = Data.playerHP;
+		while (Data.playerHP == hp && Engine.time < 20f) Engine.Frame();
+		Assert.True(Data.playerHP < hp);
+		Assert.Equal(uncle.damage, uncle.state);
+		Assert.True(play.Until("+ Bomb ", 20f));
+		InOrder(play.Text, "+ SnakeDown ", "+ Snake ", "+ Hit ", "+ SndDamage");
+		Assert.Contains("+ DragonDown ", play.Text);
+		Assert.True(play.Until("+ BombPiece ", 6f));
+	}
+
+	[Fact]
+	public void BeesLeaveTheBoxesOnFloorFourAndSting()
+	{
+		Play play = OnFloor(4, 3);
+		play.Keys("0 d 2");
+		Assert.True(play.Until("+ Bee ", 3f));
+		float hp = Data.playerHP;
+		while (Data.playerHP == hp && Engine.time < 30f) Engine.Frame();
+		Assert.Equal(hp - 15f, Data.playerHP);
+		Assert.Equal(TheUncle().damage, TheUncle().state);
+		Assert.True(play.Until("+ DisappearS ", 1f));
+	}
+
+	[Fact]
+	public void AChildPassesAStandingKickAndHoldsButASquatKickKillsIt()
+	{
+		Play play = OnFloor(4, 3);
+		Spawn(r => r.child, 70f);
+		play.Keys("0.05 j").Run(0.6f);
+		Assert.Equal("ChildCatch", GameObject.FindWithTag("Catcher").name);
+		Assert.Equal(1, TheUncle().catcherRightChild);
+		play.Keys("0 k", "0.15 k", "0.3 k").Run(0.6f);
+		Assert.Contains("+ ChildDie ", play.Text);
+		Assert.Equal(0f, Data.score);
+
+		Spawn(r => r.child, 70f);
+		play.Keys("0.02 s 0.5", "0.1 j").Run(0.6f);
+		Assert.Null(GameObject.FindWithTag("Catcher"));
+		Assert.Equal(2, Count(play.Text, "+ ChildDie "));
+		Assert.Equal(200f, Data.score);
+	}
+
+	[Fact]
+	public void AZombieTakesThreeKicksAndAJiangShiCannotBeKilled()
+	{
+		Play play = OnFloor(4, 3);
+		GameSystem zombie = Spawn(r => r.zombie, 60f);
+		play.Keys("0.3 j").Run(0.7f);
+		play.Keys("0 j").Run(0.5f);
+		Assert.True(zombie);
+		Assert.Equal(2, Count(play.Text, "+ Hit "));
+		play.Keys("0 j").Run(0.5f);
+		Assert.False(zombie);
+		InOrder(play.Text, "+ ZombieDie ", "+ SndZombieDie");
+		Assert.Equal(300f, Data.score);
+
+		GameSystem jiangShi = Spawn(r => r.jiangShi, 50f);
+		play.Keys("0.3 j").Run(0.6f);
+		Assert.True(jiangShi);
+		Assert.Contains("+ SndMasterBlock", play.Text);
+		Assert.Equal(300f, Data.score);
+	}
+
+	[Fact]
+	public void EveryEnemyTaggedThingAnswersWhatBossesDeathAndGameOverSend()
+	{
+		Play play = OnFloor(4, 3);
+		EnemyRespawn respawn = GameObject.Find("EnemyRespawn").GetComponent<EnemyRespawn>();
+		List<GameObject> prefabs = new List<GameObject> { respawn.man, respawn.knifeMan, respawn.knife, respawn.child, respawn.snakeDown, respawn.dragonDown, respawn.bomb, respawn.zombie, respawn.zomDog, respawn.jiangShi };
+		prefabs.Add(respawn.snakeDown.GetComponent<SnakeDown>().snake);
+		prefabs.Add(respawn.dragonDown.GetComponent<DragonDown>().dragon);
+		prefabs.Add(GameObject.Find("Main Camera").GetComponent<Floor>().beeBoxDown.GetComponent<BeeBoxDown>().bee);
+		float dx = 400f;
+		foreach (GameObject prefab in prefabs)
+		{
+			Spawn(r => prefab, dx += 40f);
+		}
+		play.Run(0.1f);
+		int mark = play.Text.Length;
+		foreach (string message in new[] { "ToBackward", "ToStop", "ToEndDisappear" })
+		{
+			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) enemy.SendMessage(message);
+		}
+		play.Run(0.5f);
+		Assert.DoesNotContain("!", play.Text.Substring(mark));
+	}
+
+	[Fact]
+	public void EnemiesOfFloorsOneToFiveRunWithoutErrors()
+	{
+		string[] scripts = { "Man", "ManCatch", "ManColMove", "ManDie", "KnifeMan", "Knife", "Child", "ChildCatch", "ChildColMove", "ChildJump", "Bee", "Snake", "SnakeDown", "Dragon", "DragonDown", "DragonFire", "Bomb", "BombPiece", "BombImage", "DisappearS", "ScoreGet", "Hit", "UncleDie" };
+		for (int floor = 1; floor <= 5; floor++)
+		{
+			Play play = new Play();
+			Data.floor = floor;
+			Data.life = 0;
+			play.Load("Floor").Keys("4 d 3", "4 right 3").Run(40f);
+			foreach (string line in play.Text.Split('\n'))
+			{
+				if (!line.Contains(" ! ")) continue;
+				foreach (string script in scripts)
+				{
+					Assert.DoesNotContain(" in " + script + ".", line);
+					Assert.DoesNotContain(" on " + script, line);
+				}
+			}
+		}
+	}
+
+	static Play OnFloor(int floor, int life)
+	{
+		Play play = new Play();
+		Data.floor = floor;
+		Data.life = life;
+		play.Load("Floor");
+		Assert.True(play.Until("+ Uncle ", 5f));
+		return play;
+	}
+
+	static Uncle TheUncle()
+	{
+		return GameObject.FindWithTag("Player").GetComponent<Uncle>();
+	}
+
+	// A clone of one of the floor's enemy prefabs, dx ahead of the Uncle, facing him.
+	static GameSystem Spawn(Func<EnemyRespawn, GameObject> field, float dx)
+	{
+		Uncle uncle = TheUncle();
+		GameObject prefab = field(GameObject.Find("EnemyRespawn").GetComponent<EnemyRespawn>());
+		Vector3 at = uncle.transform.position + new Vector3(dx * uncle.direction, 0f, 0f);
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab, at, Quaternion.identity);
+		go.name = prefab.name;
+		GameSystem enemy = go.GetComponent<GameSystem>();
+		enemy.direction = -uncle.direction;
+		return enemy;
+	}
+
+	static int Catchers(Uncle uncle)
+	{
+		return uncle.catcherLeftMan + uncle.catcherLeftChild + uncle.catcherRightMan + uncle.catcherRightChild;
+	}
+
+	// HP lost per second over the next frame.
+	static float Drain(Uncle uncle)
+	{
+		float hp = Data.playerHP;
+		Engine.Frame();
+		return (hp - Data.playerHP) * 60f;
+	}
+
+	static bool UntilAfter(Play play, int mark, string text, float seconds)
+	{
+		int end = Engine.frame + (int)(seconds * 60);
+		while (play.Text.IndexOf(text, mark, StringComparison.Ordinal) < 0 && Engine.frame < end) Engine.Frame();
+		return play.Text.IndexOf(text, mark, StringComparison.Ordinal) >= 0;
+	}
+
+	static string Seconds(float s)
+	{
+		return s.ToString("0.00", CultureInfo.InvariantCulture);
+	}
+
+	static int Count(string text, string what)
+	{
+		int n = 0;
+		for (int at = text.IndexOf(what, StringComparison.Ordinal); at >= 0; at = text.IndexOf(what, at + 1, StringComparison.Ordinal)) n++;
+		return n;
+	}
+
+	static void InOrder(string text, params string[] steps)
+	{
+		int at = 0;
+		foreach (string step in steps)
+		{
+			at = text.IndexOf(step, at, StringComparison.Ordinal);
+			Assert.True(at >= 0, step);
+		}
+	}
+}
