@@ -136,7 +136,7 @@ public static partial class Scenes
 		child.sndHitLimb = Snd("SndHitLimb", false);
 		child.childDie = BodyPrefab("ChildDie");
 
-		GameObject solid = Child(go, "ChildSolid", 0f, 0f, SolidZ);
+		GameObject solid = Child(go, "ChildSolid", 0f, 0f, ChildSolidZ);
 		solid.tag = "Solid";
 		Box(solid, 16f, 40f, Thin, false, 0f, 20f);
 
@@ -275,6 +275,10 @@ public static partial class Scenes
 		colMove.jiangShiScript = jiangShi;
 		return go;
 	}
+
+	// The Child's Solid lies beyond the reach of its own ColMove's sweeps (100 from ColMoveZ) but within
+	// the reach of the Uncle's PlayerBorder sweep, so that only the Uncle meets it.
+	const float ChildSolidZ = 90f;
 
 	// An enemy root: tag Enemy, a sprite animation, a trigger body box standing on its position.
 	static GameObject EnemyBody(string name, float width, float height, string clip)

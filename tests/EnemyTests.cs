@@ -148,27 +148,27 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void EveryEnemyTaggedThingAnswersWhatBossesDeathAndGameOverSend()
+	public void EveryEnemyAnswersABossWakingAndOutlivesTheUncleQuietly()
 	{
-		Play play = OnFloor(4, 3);
+		Play play = OnFloor(4, 0);
 		EnemyRespawn respawn = GameObject.Find("EnemyRespawn").GetComponent<EnemyRespawn>();
 		List<GameObject> prefabs = new List<GameObject> { respawn.man, respawn.knifeMan, respawn.knife, respawn.child, respawn.snakeDown, respawn.dragonDown, respawn.bomb, respawn.zombie, respawn.zomDog, respawn.jiangShi };
 		prefabs.Add(respawn.snakeDown.GetComponent<SnakeDown>().snake);
 		prefabs.Add(respawn.dragonDown.GetComponent<DragonDown>().dragon);
 		prefabs.Add(GameObject.Find("Main Camera").GetComponent<Floor>().beeBoxDown.GetComponent<BeeBoxDown>().bee);
-		float dx = 400f;
+		float dx = 160f;
 		foreach (GameObject prefab in prefabs)
 		{
 			Spawn(r => prefab, dx += 40f);
 		}
 		play.Run(0.1f);
 		int mark = play.Text.Length;
-		foreach (string message in new[] { "ToBackward", "ToStop", "ToEndDisappear" })
-		{
-			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) enemy.SendMessage(message);
-		}
-		play.Run(0.5f);
-		Assert.DoesNotContain("!", play.Text.Substring(mark));
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) enemy.SendMessage("ToBackward");
+		Data.playerHP = 0f;
+		Assert.True(play.Until("load Title", 10f));
+		string after = play.Text.Substring(mark);
+		InOrder(after, "+ UncleDie ", "+ TextGameOver", "load Title");
+		Assert.DoesNotContain("!", after);
 	}
 
 	[Fact]
@@ -180,7 +180,8 @@ public class EnemyTests
 			Play play = new Play();
 			Data.floor = floor;
 			Data.life = 0;
-			play.Load("Floor").Keys("4 d 3", "4 right 3").Run(40f);
+			play.Load("Floor").Keys("4 d 3", "4 right 3");
+			play.Until("load Title", 60f);
 			foreach (string line in play.Text.Split('\n'))
 			{
 				if (!line.Contains(" ! ")) continue;
