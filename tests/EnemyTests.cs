@@ -16,7 +16,7 @@ public class EnemyTests
 		play.Run(10f);
 		string text = play.Text;
 		int kills = Count(text, "+ ManDie ");
-		Assert.True(kills >= 3, text);
+		Assert.True(kills >= 3);
 		Assert.Equal(kills, Count(text, "+ Score "));
 		Assert.Equal(kills, Count(text, "+ SndHitLimb"));
 		Assert.True(Count(text, "+ Hit ") >= kills);
