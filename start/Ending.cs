@@ -3,10 +3,211 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static void EndingScene() { }
+	static void EndingScene()
+	{
+		GameObject camera = Obj("Main Camera", 0f, 0f, "MainCamera");
+		Ending ending = Add<Ending>(camera);
+		ending.endHeart1 = Obj("EndHeart1", -64f, 48f, null);
+		ending.endHeart2 = Obj("EndHeart2", -32f, 48f, null);
+		ending.endHeart3 = Obj("EndHeart3", 0f, 48f, null);
+		ending.endHeart4 = Obj("EndHeart4", 32f, 48f, null);
+		ending.endHeart5 = Obj("EndHeart5", 64f, 48f, null);
+		Sprite(ending.endHeart1, 1f);
+		Sprite(ending.endHeart2, 1f);
+		Sprite(ending.endHeart3, 1f);
+		Sprite(ending.endHeart4, 1f);
+		Sprite(ending.endHeart5, 1f);
+		ending.endFamily = Plain("EndFamily");
+		ending.exEndFamily = Plain("ExEndFamily");
+		ending.fadeOut = FadeOutPrefab();
+		ending.sndEnding = Snd("SndEnding", false);
+		ending.sndUnlock = Snd("SndUnlock", false);
 
-	static GameObject ExClearUncle1Prefab() { return null; }
+		GameObject fadeIn = Obj("FadeIn", 0f, 0f, null);
+		Add<FadeIn>(fadeIn).sp = Sprite(fadeIn, 1f);
+
+		GameObject text1 = Obj("EndText1", -96f, 96f, "EndText");
+		EndText1 endText1 = Add<EndText1>(text1);
+		endText1.sp = Sprite(text1, 1f);
+		endText1.endText3 = EndText3Prefab("EndText3");
+		endText1.endText4 = EndText4Prefab("EndText4");
+		endText1.exEndText1 = EndText3Prefab("ExEndText1");
+		endText1.exEndText2 = EndText4Prefab("ExEndText2");
+
+		GameObject text2 = Obj("EndText2", -96f, 80f, "EndText");
+		Add<EndText2>(text2).sp = Sprite(text2, 1f);
+	}
+
+	static GameObject EndText3Prefab(string name)
+	{
+		GameObject go = Prefab(name, null);
+		go.transform.position = new Vector3(-96f, 96f, 0f);
+		Add<EndText3>(go).sp = Sprite(go, 0f);
+		return go;
+	}
+
+	static GameObject EndText4Prefab(string name)
+	{
+		GameObject go = Prefab(name, null);
+		go.transform.position = new Vector3(-96f, 80f, 0f);
+		Add<EndText4>(go).sp = Sprite(go, 0f);
+		return go;
+	}
+
+	// Floor 15's clear: the Uncle's pose, then the family walks in and the celebration.
+	static GameObject ExClearUncle1Prefab()
+	{
+		GameObject go = Prefab("ExClearUncle1", null);
+		ExClearUncle1 uncle = Add<ExClearUncle1>(go);
+		uncle.sp = Sprite(go, 1f);
+
+		GameObject wife = Prefab("ExClearWife1", null);
+		ExClearWife1 wife1 = Add<ExClearWife1>(wife);
+		wife1.spAnim = Anim(wife, "WifeWalk");
+		wife1.sp = Sprite(wife, 1f);
+		wife1.sndOpFootStep = Snd("SndOpFootStep", true);
+		uncle.exClearWife1 = wife;
+
+		GameObject son = Prefab("ExClearSon1", null);
+		ExClearSon1 son1 = Add<ExClearSon1>(son);
+		son1.spAnim = Anim(son, "SonWalk");
+		son1.sp = Sprite(son, 1f);
+		uncle.exClearSon1 = son;
+
+		GameObject wife2 = Prefab("ExClearWife2", null);
+		ExClearWife2 wifeScript = Add<ExClearWife2>(wife2);
+		wifeScript.spAnim = Anim(wife2, null);
+		wifeScript.sp = Sprite(wife2, 0f);
+		uncle.exClearWife2 = wife2;
+
+		GameObject son2 = Prefab("ExClearSon2", null);
+		ExClearSon2 sonScript = Add<ExClearSon2>(son2);
+		sonScript.spAnim = Anim(son2, null);
+		sonScript.sp = Sprite(son2, 0f);
+		uncle.exClearSon2 = son2;
+
+		uncle.exClearUncle2 = ExClearUncle2Prefab();
+		return go;
+	}
+
+	static GameObject ExClearUncle2Prefab()
+	{
+		GameObject go = Prefab("ExClearUncle2", null);
+		ExClearUncle2 uncle = Add<ExClearUncle2>(go);
+		uncle.spAnim = Anim(go, null);
+		uncle.sp = Sprite(go, 0f);
+
+		GameObject text = Prefab("TextURTBest", null);
+		Add<TextURTBest>(text).sp = Sprite(text, 0f);
+		uncle.textURTBest = text;
+
+		GameObject bomb = Prefab("ExClearBomb", null);
+		GameObject image = Child(bomb, "BombImage", 0f, 0f, 0f);
+		Add<ExClearBombImage>(image).sp = Sprite(image, 1f);
+		Add<ExClearBomb>(bomb).bombImage = image;
+		uncle.exClearBomb = bomb;
+
+		GameObject dragon = Prefab("ExClearDragon", null);
+		ExClearDragon dragonScript = Add<ExClearDragon>(dragon);
+		dragonScript.spAnim = Anim(dragon, null);
+		dragonScript.sp = Sprite(dragon, 1f);
+		GameObject fire = Child(dragon, "DragonFire", 0f, 0f, 0f);
+		Add<DragonFire>(fire);
+		Box(fire, 64f, 24f, Deep, true, 48f, 32f);
+		fire.SetActive(false);
+		dragonScript.dragonFire = fire;
+		uncle.exClearDragon = dragon;
+
+		GameObject snake = Prefab("ExClearSnake", null);
+		Anim(snake, "SnakeWalk");
+		Add<ExClearSnake>(snake);
+		uncle.exClearSnake = snake;
+
+		uncle.fadeOut = FadeOutPrefab();
+		uncle.sndEnding = Snd("SndEnding", false);
+		return go;
+	}
 
 	// Fills the Floor's f5Wife, f5Son, exF5Wife, exF5Son, f5Family, wFadeOut and exUI.
-	static void FloorEndingPrefabs(Floor floor) { }
+	static void FloorEndingPrefabs(Floor floor)
+	{
+		floor.f5Wife = F5WifeSonPrefab("F5Wife", -72f);
+		floor.f5Son = F5WifeSonPrefab("F5Son", -96f);
+		floor.exF5Wife = F5WifeSonPrefab("ExF5Wife", -72f);
+		floor.exF5Son = F5WifeSonPrefab("ExF5Son", -96f);
+
+		GameObject family = Prefab("F5Family", null);
+		Add<F5Family>(family).sp = Sprite(family, 0f);
+		floor.f5Family = family;
+
+		floor.wFadeOut = FadeOutPrefab();
+		floor.wFadeOut.name = "WFadeOut";
+		floor.exUI = ExUIPrefab();
+	}
+
+	static GameObject F5WifeSonPrefab(string name, float x)
+	{
+		GameObject go = Prefab(name, null);
+		go.transform.position = new Vector3(x, -80f, 0f);
+		Add<F5WifeSon>(go).sp = Sprite(go, 1f);
+		return go;
+	}
+
+	// Floor 15's UI: the six boss markers, each waking the next, the clock and the best time.
+	static GameObject ExUIPrefab()
+	{
+		GameObject ui = Prefab("ExUI", null);
+		UIStats(ui);
+
+		GameObject boss6 = UIPart(ui, "UIBoss6", 80f, 200f);
+		Add<UIBoss6>(boss6);
+		GameObject boss5 = UIPart(ui, "UIBoss5", 64f, 200f);
+		Add<UIBoss5>(boss5).uiBoss6 = boss6;
+		GameObject boss4 = UIPart(ui, "UIBoss4", 48f, 200f);
+		Add<UIBoss4>(boss4).uiBoss5 = boss5;
+		GameObject boss3 = UIPart(ui, "UIBoss3", 32f, 200f);
+		Add<UIBoss3>(boss3).uiBoss4 = boss4;
+		GameObject boss2 = UIPart(ui, "UIBoss2", 16f, 200f);
+		Add<UIBoss2>(boss2).uiBoss3 = boss3;
+		GameObject boss1 = UIPart(ui, "UIBoss1", 0f, 200f);
+		Add<UIBoss1>(boss1).uiBoss2 = boss2;
+
+		GameObject timeM = UIPart(ui, "TimeM", 160f, 216f);
+		Add<TimeM>(timeM).spFnt = Font(timeM);
+		GameObject timeS = UIPart(ui, "TimeS", 184f, 216f);
+		Add<TimeS>(timeS).spFnt = Font(timeS);
+		GameObject timeF = UIPart(ui, "TimeF", 208f, 216f);
+		Add<TimeF>(timeF).spFnt = Font(timeF);
+		GameObject topTimeM = UIPart(ui, "TopTimeM", 160f, 200f);
+		Add<TopTimeM>(topTimeM).spFnt = Font(topTimeM);
+		GameObject topTimeS = UIPart(ui, "TopTimeS", 184f, 200f);
+		Add<TopTimeS>(topTimeS).spFnt = Font(topTimeS);
+		GameObject topTimeF = UIPart(ui, "TopTimeF", 208f, 200f);
+		Add<TopTimeF>(topTimeF).spFnt = Font(topTimeF);
+		return ui;
+	}
+
+	// The bars and counters that UI and ExUI both hold.
+	static void UIStats(GameObject ui)
+	{
+		Add<UIPlayerHP>(UIPart(ui, "UIPlayerHP", -240f, 216f));
+		Add<UIEnemyHP>(UIPart(ui, "UIEnemyHP", -240f, 200f));
+		GameObject score = UIPart(ui, "Score", -80f, 216f);
+		Add<Score>(score).spFnt = Font(score);
+		GameObject top = UIPart(ui, "TopScore", -80f, 200f);
+		Add<TopScore>(top).spFnt = Font(top);
+		GameObject life = UIPart(ui, "Life", 240f, 216f);
+		Life lifeScript = Add<Life>(life);
+		lifeScript.spFnt = Font(life);
+		lifeScript.sndLifeBonus = Snd("SndLifeBonus", false);
+		GameObject cycle = UIPart(ui, "Cycle", 240f, 200f);
+		Add<Cycle>(cycle).spFnt = Font(cycle);
+	}
+
+	static GameObject UIPart(GameObject ui, string name, float x, float y)
+	{
+		GameObject go = Child(ui, name, x, y, 0f);
+		Sprite(go, 1f);
+		return go;
+	}
 }
