@@ -119,8 +119,7 @@ public static partial class Scenes
 	public static GameObject DisappearSPrefab()
 	{
 		GameObject go = Prefab("DisappearS", null);
-		Anim(go, "DisappearS");
-		go.AddComponent<DisappearS>();
+		go.AddComponent<DisappearS>().spAnim = Anim(go, "DisappearS");
 		return go;
 	}
 }
