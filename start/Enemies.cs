@@ -26,7 +26,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	// Also used by the bee boxes (Floor) and by the bosses' magic.
+	// The bee boxes' bee (Floor).
 	static GameObject BeePrefab()
 	{
 		GameObject go = EnemyBody("Bee", 20f, 16f, "Bee");
@@ -39,6 +39,7 @@ public static partial class Scenes
 		return go;
 	}
 
+	// The magic ball's bee, and with the snake and the dragon what the bosses' magic makes.
 	static GameObject BeeBPrefab()
 	{
 		GameObject go = Prefab("BeeB", null);
@@ -184,10 +185,9 @@ public static partial class Scenes
 
 	static GameObject DragonDownPrefab()
 	{
-		GameObject go = Prefab("DragonDown", null);
-		Box(go, 24f, 32f, Deep, true, 0f, 16f);
+		GameObject go = EnemyBody("DragonDown", 24f, 32f, null);
 		DragonDown dragonDown = Add<DragonDown>(go);
-		dragonDown.sp = Sprite(go, 1f);
+		dragonDown.sp = go.GetComponent<exSprite>();
 		dragonDown.dragon = DragonPrefab();
 		dragonDown.scoreGet = ScorePrefab();
 		dragonDown.disappearS = DisappearSPrefab();
