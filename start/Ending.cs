@@ -147,9 +147,8 @@ public static partial class Scenes
 
 	static GameObject F5WifeSonPrefab(string name, float x)
 	{
-		GameObject go = Prefab(name, null);
-		go.transform.position = new Vector3(x, -80f, 0f);
-		Add<F5WifeSon>(go).sp = Sprite(go, 1f);
+		GameObject go = Placed(name, x, -80f);
+		Add<F5WifeSon>(go).sp = go.GetComponent<exSprite>();
 		return go;
 	}
 
@@ -157,51 +156,34 @@ public static partial class Scenes
 	static GameObject ExUIPrefab()
 	{
 		GameObject ui = Prefab("ExUI", null);
-		UIStats(ui);
+		StatusUI(ui);
 
-		GameObject boss6 = UIPart(ui, "UIBoss6", 80f, 200f);
+		GameObject boss6 = UIPart(ui, "UIBoss6", -64f, 104f);
 		Add<UIBoss6>(boss6);
-		GameObject boss5 = UIPart(ui, "UIBoss5", 64f, 200f);
+		GameObject boss5 = UIPart(ui, "UIBoss5", -80f, 104f);
 		Add<UIBoss5>(boss5).uiBoss6 = boss6;
-		GameObject boss4 = UIPart(ui, "UIBoss4", 48f, 200f);
+		GameObject boss4 = UIPart(ui, "UIBoss4", -96f, 104f);
 		Add<UIBoss4>(boss4).uiBoss5 = boss5;
-		GameObject boss3 = UIPart(ui, "UIBoss3", 32f, 200f);
+		GameObject boss3 = UIPart(ui, "UIBoss3", -112f, 104f);
 		Add<UIBoss3>(boss3).uiBoss4 = boss4;
-		GameObject boss2 = UIPart(ui, "UIBoss2", 16f, 200f);
+		GameObject boss2 = UIPart(ui, "UIBoss2", -128f, 104f);
 		Add<UIBoss2>(boss2).uiBoss3 = boss3;
-		GameObject boss1 = UIPart(ui, "UIBoss1", 0f, 200f);
+		GameObject boss1 = UIPart(ui, "UIBoss1", -144f, 104f);
 		Add<UIBoss1>(boss1).uiBoss2 = boss2;
 
-		GameObject timeM = UIPart(ui, "TimeM", 160f, 216f);
+		GameObject timeM = UIPart(ui, "TimeM", 16f, 104f);
 		Add<TimeM>(timeM).spFnt = Font(timeM);
-		GameObject timeS = UIPart(ui, "TimeS", 184f, 216f);
+		GameObject timeS = UIPart(ui, "TimeS", 40f, 104f);
 		Add<TimeS>(timeS).spFnt = Font(timeS);
-		GameObject timeF = UIPart(ui, "TimeF", 208f, 216f);
+		GameObject timeF = UIPart(ui, "TimeF", 64f, 104f);
 		Add<TimeF>(timeF).spFnt = Font(timeF);
-		GameObject topTimeM = UIPart(ui, "TopTimeM", 160f, 200f);
+		GameObject topTimeM = UIPart(ui, "TopTimeM", 100f, 104f);
 		Add<TopTimeM>(topTimeM).spFnt = Font(topTimeM);
-		GameObject topTimeS = UIPart(ui, "TopTimeS", 184f, 200f);
+		GameObject topTimeS = UIPart(ui, "TopTimeS", 124f, 104f);
 		Add<TopTimeS>(topTimeS).spFnt = Font(topTimeS);
-		GameObject topTimeF = UIPart(ui, "TopTimeF", 208f, 200f);
+		GameObject topTimeF = UIPart(ui, "TopTimeF", 148f, 104f);
 		Add<TopTimeF>(topTimeF).spFnt = Font(topTimeF);
 		return ui;
-	}
-
-	// The bars and counters that UI and ExUI both hold.
-	static void UIStats(GameObject ui)
-	{
-		Add<UIPlayerHP>(UIPart(ui, "UIPlayerHP", -240f, 216f));
-		Add<UIEnemyHP>(UIPart(ui, "UIEnemyHP", -240f, 200f));
-		GameObject score = UIPart(ui, "Score", -80f, 216f);
-		Add<Score>(score).spFnt = Font(score);
-		GameObject top = UIPart(ui, "TopScore", -80f, 200f);
-		Add<TopScore>(top).spFnt = Font(top);
-		GameObject life = UIPart(ui, "Life", 240f, 216f);
-		Life lifeScript = Add<Life>(life);
-		lifeScript.spFnt = Font(life);
-		lifeScript.sndLifeBonus = Snd("SndLifeBonus", false);
-		GameObject cycle = UIPart(ui, "Cycle", 240f, 200f);
-		Add<Cycle>(cycle).spFnt = Font(cycle);
 	}
 
 	static GameObject UIPart(GameObject ui, string name, float x, float y)
