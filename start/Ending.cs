@@ -7,24 +7,18 @@ public static partial class Scenes
 	{
 		GameObject camera = Obj("Main Camera", 0f, 0f, "MainCamera");
 		Ending ending = Add<Ending>(camera);
-		ending.endHeart1 = Obj("EndHeart1", -64f, 48f, null);
-		ending.endHeart2 = Obj("EndHeart2", -32f, 48f, null);
-		ending.endHeart3 = Obj("EndHeart3", 0f, 48f, null);
-		ending.endHeart4 = Obj("EndHeart4", 32f, 48f, null);
-		ending.endHeart5 = Obj("EndHeart5", 64f, 48f, null);
-		Sprite(ending.endHeart1, 1f);
-		Sprite(ending.endHeart2, 1f);
-		Sprite(ending.endHeart3, 1f);
-		Sprite(ending.endHeart4, 1f);
-		Sprite(ending.endHeart5, 1f);
+		ending.endHeart1 = EndHeart("EndHeart1", -64f);
+		ending.endHeart2 = EndHeart("EndHeart2", -32f);
+		ending.endHeart3 = EndHeart("EndHeart3", 0f);
+		ending.endHeart4 = EndHeart("EndHeart4", 32f);
+		ending.endHeart5 = EndHeart("EndHeart5", 64f);
 		ending.endFamily = Plain("EndFamily");
 		ending.exEndFamily = Plain("ExEndFamily");
 		ending.fadeOut = FadeOutPrefab();
 		ending.sndEnding = Snd("SndEnding", false);
 		ending.sndUnlock = Snd("SndUnlock", false);
 
-		GameObject fadeIn = Obj("FadeIn", 0f, 0f, null);
-		Add<FadeIn>(fadeIn).sp = Sprite(fadeIn, 1f);
+		Object.Instantiate(FadeInPrefab()).name = "FadeIn";
 
 		GameObject text1 = Obj("EndText1", -96f, 96f, "EndText");
 		EndText1 endText1 = Add<EndText1>(text1);
@@ -36,6 +30,13 @@ public static partial class Scenes
 
 		GameObject text2 = Obj("EndText2", -96f, 80f, "EndText");
 		Add<EndText2>(text2).sp = Sprite(text2, 1f);
+	}
+
+	static GameObject EndHeart(string name, float x)
+	{
+		GameObject go = Obj(name, x, 48f, null);
+		Sprite(go, 1f);
+		return go;
 	}
 
 	static GameObject EndText3Prefab(string name)
