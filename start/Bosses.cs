@@ -67,7 +67,7 @@ public static partial class Scenes
 		script.hit = boss.hit;
 		boss.boomerang = boomerang;
 
-		// EnemyRespawn places this boss at z 20; its sweeping box must still start in front of z 0.
+		// EnemyRespawn places this boss at z 20, so its sweeping box sits 20 lower to meet the world z of the others.
 		GameObject move = ColMoveChild(go, "BossBoomerangColMove");
 		move.transform.localPosition = new Vector3(0f, 0f, ColMoveZ - 20f);
 		BossBoomerangColMove colMove = Add<BossBoomerangColMove>(move);
@@ -180,26 +180,25 @@ public static partial class Scenes
 		boss.sndHitLimb = Snd("SndHitLimb", false);
 		boss.sndManDie = Snd("SndManDie", false);
 
-		GameObject hitSnd = boss.sndHitLimb;
 		GameObject kick = BossMasterColPrefab("BossMasterColKick", 40f, 16f, 36f);
 		BossMasterColKick kickScript = Add<BossMasterColKick>(kick);
 		kickScript.hit = boss.hit;
-		kickScript.sndHitLimb = hitSnd;
+		kickScript.sndHitLimb = boss.sndHitLimb;
 		boss.colKick = kick;
 		GameObject punch = BossMasterColPrefab("BossMasterColPunch", 36f, 12f, 44f);
 		BossMasterColPunch punchScript = Add<BossMasterColPunch>(punch);
 		punchScript.hit = boss.hit;
-		punchScript.sndHitLimb = hitSnd;
+		punchScript.sndHitLimb = boss.sndHitLimb;
 		boss.colPunch = punch;
 		GameObject squatKick = BossMasterColPrefab("BossMasterColSquatKick", 40f, 12f, 8f);
 		BossMasterColSquatKick squatKickScript = Add<BossMasterColSquatKick>(squatKick);
 		squatKickScript.hit = boss.hit;
-		squatKickScript.sndHitLimb = hitSnd;
+		squatKickScript.sndHitLimb = boss.sndHitLimb;
 		boss.colSquatKick = squatKick;
 		GameObject jumpKick = BossMasterColPrefab("BossMasterColJumpKick", 40f, 32f, 24f);
 		BossMasterColJumpKick jumpKickScript = Add<BossMasterColJumpKick>(jumpKick);
 		jumpKickScript.hit = boss.hit;
-		jumpKickScript.sndHitLimb = hitSnd;
+		jumpKickScript.sndHitLimb = boss.sndHitLimb;
 		boss.colJumpKick = jumpKick;
 
 		BossMasterColMove colMove = Add<BossMasterColMove>(ColMoveChild(go, "BossMasterColMove"));
