@@ -177,7 +177,7 @@ namespace UnityEngine
 			output.WriteLine(time.ToString("0.00", CultureInfo.InvariantCulture) + " " + text);
 		}
 
-		static string Round(float f) { return Math.Round(f).ToString("0", CultureInfo.InvariantCulture); }
+		static string Round(float f) { return (Math.Round(f) + 0.0).ToString("0", CultureInfo.InvariantCulture); }
 
 		static bool Runs(MonoBehaviour b)
 		{
