@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class BossTests
 {
@@ -12,7 +13,7 @@ public class BossTests
 	[InlineData(5, "BossMaster", "BossMasterCol", "sk", 10000f)]
 	public void TheBossWakesAttacksTakesTheBlowsItAcceptsAndFalls(int floor, string boss, string attack, string blow, float score)
 	{
-		Play play = OnFloor(floor);
+		Play play = OnFloor(floor, 3);
 		GameSystem script = Boss(boss);
 		Assert.Equal(0, script.state);
 		Near(boss, 100f);
@@ -37,7 +38,7 @@ public class BossTests
 	[Fact]
 	public void OnExtraFloorsTheEscortMageThrowsBeesThatAimAtTheUncleAndFleesWhenItsBossFalls()
 	{
-		Play play = OnFloor(10);
+		Play play = OnFloor(10, 3);
 		Near("BossStrongMan", 100f);
 		Assert.True(play.Until("+ BossMagicExBee ", 6f));
 		play.Run(0.05f);
@@ -58,7 +59,7 @@ public class BossTests
 	[Fact]
 	public void FloorTwelvesMagiciansDeathBringsTheJiangShiWhomOnlyAJumpKickWhileTiredHurts()
 	{
-		Play play = OnFloor(12);
+		Play play = OnFloor(12, 3);
 		Near("BossMagic", 100f);
 		play.Run(0.1f);
 		Data.enemyHP = 0f;
@@ -99,7 +100,7 @@ public class BossTests
 	[Fact]
 	public void KeypadFourTakes999FromTheBossHPEvenBeforeItWakes()
 	{
-		Play play = OnFloor(3);
+		Play play = OnFloor(3, 3);
 		Assert.Equal(0, Boss("BossStrongMan").state);
 		play.Keys("0 keypad4").Run(0.1f);
 		Assert.Equal(0f, Data.enemyHP);
@@ -111,7 +112,7 @@ public class BossTests
 	[Fact]
 	public void TheColMoveSetsTheBossFlushAgainstThePlayerBorderWhileItWalks()
 	{
-		Play play = OnFloor(4);
+		Play play = OnFloor(4, 3);
 		Near("BossMagic", 100f);
 		BossMagic boss = Boss("BossMagic") as BossMagic;
 		Assert.True(RunUntil(() => boss.state == boss.coldDown, 1f));
@@ -147,7 +148,7 @@ public class BossTests
 	[Fact]
 	public void BossMagicLosesHPOnlyToTheSquatPunchOtherBlowsDropItsHeadAndItTeleportsBack()
 	{
-		Play play = OnFloor(4);
+		Play play = OnFloor(4, 3);
 		Near("BossMagic", 100f);
 		BossMagic boss = Boss("BossMagic") as BossMagic;
 		Assert.True(RunUntil(() => boss.state == boss.coldDown, 1f));
@@ -165,7 +166,7 @@ public class BossTests
 	[Fact]
 	public void TheBoomerangFliesOutTurnsAndIsCaughtByItsBoss()
 	{
-		Play play = OnFloor(2);
+		Play play = OnFloor(2, 3);
 		Near("BossBoomerang", 100f);
 		BossBoomerang boss = Boss("BossBoomerang") as BossBoomerang;
 		Assert.True(play.Until("+ Boomerang ", 2f));
@@ -180,16 +181,6 @@ public class BossTests
 		Assert.True(far < boss.transform.position.x - 200f);
 		Assert.True(RunUntil(() => boss.state == boss.coldDown, 6f));
 		Assert.DoesNotContain(" ! ", play.Text);
-	}
-
-	static Play OnFloor(int floor)
-	{
-		Play play = new Play();
-		Data.floor = floor;
-		Data.life = 3;
-		play.Load("Floor");
-		Assert.True(play.Until("+ Uncle ", 5f));
-		return play;
 	}
 
 	static GameSystem Boss(string name)
@@ -232,36 +223,5 @@ public class BossTests
 	{
 		GameObject uncle = GameObject.FindWithTag("Player");
 		uncle.transform.position = new Vector3(boss.transform.position.x + dx, -80f, 0f);
-	}
-
-	static void InOrder(string text, params string[] steps)
-	{
-		int at = 0;
-		foreach (string step in steps)
-		{
-			at = text.IndexOf(step, at, StringComparison.Ordinal);
-			Assert.True(at >= 0, step);
-		}
-	}
-
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		int end = Engine.frame + (int)(seconds * 60);
-		while (Engine.frame < end && !done()) Engine.Frame();
-		return done();
-	}
-
-	// Runs until one of the texts shows after the mark.
-	static bool UntilAfter(Play play, int mark, float seconds, params string[] texts)
-	{
-		int end = Engine.frame + (int)(seconds * 60);
-		for (; Engine.frame < end; Engine.Frame())
-		{
-			foreach (string text in texts)
-			{
-				if (play.Text.IndexOf(text, mark, StringComparison.Ordinal) >= 0) return true;
-			}
-		}
-		return false;
 	}
 }

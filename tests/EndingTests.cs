@@ -2,28 +2,17 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class EndingTests
 {
 	static readonly string[] bosses = { "BossRod", "BossBoomerang", "BossStrongMan", "BossMagic", "BossMaster", "BossJiangShi" };
 
-	static void InOrder(string text, params string[] steps)
-	{
-		int at = 0;
-		foreach (string step in steps)
-		{
-			at = text.IndexOf(step, at, StringComparison.Ordinal);
-			Assert.True(at >= 0, step);
-		}
-	}
-
 	// Runs until the scene is loaded once more than now.
 	static bool UntilLoad(Play play, string scene, float seconds)
 	{
-		string[] parts = { "load " + scene };
-		int before = play.Text.Split(parts, StringSplitOptions.None).Length;
-		for (int f = 0; f < seconds * 60 && play.Text.Split(parts, StringSplitOptions.None).Length == before; f++) play.Run(1f / 60f);
-		return play.Text.Split(parts, StringSplitOptions.None).Length > before;
+		int before = Count(play.Text, "load " + scene);
+		return RunUntil(() => Count(play.Text, "load " + scene) > before, seconds);
 	}
 
 	static float ScaleX(string name)

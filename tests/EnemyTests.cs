@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class EnemyTests
 {
@@ -68,11 +69,11 @@ public class EnemyTests
 
 		int mark = play.Text.Length;
 		Assert.True(play.Until("- UncleDie", 2f));
-		Assert.True(UntilAfter(play, mark, "load Floor", 5f));
+		Assert.True(UntilAfter(play, mark, 5f, "load Floor"));
 		Assert.Equal(new[] { 1, 0 }, new[] { Data.floor, Data.life });
 		mark = play.Text.Length;
-		Assert.True(UntilAfter(play, mark, "+ UncleDie ", 40f));
-		Assert.True(UntilAfter(play, mark, "load Title", 10f));
+		Assert.True(UntilAfter(play, mark, 40f, "+ UncleDie "));
+		Assert.True(UntilAfter(play, mark, 10f, "load Title"));
 		string after = play.Text.Substring(mark);
 		Assert.DoesNotContain("+ OpFamily", after);
 		InOrder(after, "+ UncleDie ", "- ManCatch", "+ TextGameOver", "+ SndGameOver", "+ FadeOut", "load Title");
@@ -194,16 +195,6 @@ public class EnemyTests
 		}
 	}
 
-	static Play OnFloor(int floor, int life)
-	{
-		Play play = new Play();
-		Data.floor = floor;
-		Data.life = life;
-		play.Load("Floor");
-		Assert.True(play.Until("+ Uncle ", 5f));
-		return play;
-	}
-
 	static Uncle TheUncle()
 	{
 		return GameObject.FindWithTag("Player").GetComponent<Uncle>();
@@ -235,32 +226,8 @@ public class EnemyTests
 		return (hp - Data.playerHP) * 60f;
 	}
 
-	static bool UntilAfter(Play play, int mark, string text, float seconds)
-	{
-		int end = Engine.frame + (int)(seconds * 60);
-		while (play.Text.IndexOf(text, mark, StringComparison.Ordinal) < 0 && Engine.frame < end) Engine.Frame();
-		return play.Text.IndexOf(text, mark, StringComparison.Ordinal) >= 0;
-	}
-
 	static string Seconds(float s)
 	{
 		return s.ToString("0.00", CultureInfo.InvariantCulture);
-	}
-
-	static int Count(string text, string what)
-	{
-		int n = 0;
-		for (int at = text.IndexOf(what, StringComparison.Ordinal); at >= 0; at = text.IndexOf(what, at + 1, StringComparison.Ordinal)) n++;
-		return n;
-	}
-
-	static void InOrder(string text, params string[] steps)
-	{
-		int at = 0;
-		foreach (string step in steps)
-		{
-			at = text.IndexOf(step, at, StringComparison.Ordinal);
-			Assert.True(at >= 0, step);
-		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class FloorTests
 {
@@ -13,28 +14,6 @@ public class FloorTests
 		Data.cycle = cycle;
 		Data.opening = opening;
 		return play.Load("Floor");
-	}
-
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		int end = Engine.frame + (int)(seconds * 60);
-		while (Engine.frame < end && !done()) Engine.Frame();
-		return done();
-	}
-
-	static void InOrder(string text, params string[] steps)
-	{
-		int at = 0;
-		foreach (string step in steps)
-		{
-			at = text.IndexOf(step, at, StringComparison.Ordinal);
-			Assert.True(at >= 0, step);
-		}
-	}
-
-	static int Count(string text, string part)
-	{
-		return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
 	}
 
 	// Leaves the Uncle alone on the floor: no more spawns, and the enemies and bosses already there gone.

@@ -9,14 +9,7 @@ public class IntroTests
 	{
 		Play play = new Play().Load("Boot");
 		Assert.True(play.Until("load Title", 20f));
-		string text = play.Text;
-		string[] order = { "load Standard", "+ SlashImageFront", "+ SlashFlash", "+ FadeOut", "load Standard", "+ PresentBy", "+ SndSign", "load Standard", "+ LogoKungFu", "+ SndGameLogo", "load Title" };
-		int at = 0;
-		foreach (string step in order)
-		{
-			at = text.IndexOf(step, at, StringComparison.Ordinal);
-			Assert.True(at >= 0, step);
-		}
+		Play.InOrder(play.Text, "load Standard", "+ SlashImageFront", "+ SlashFlash", "+ FadeOut", "load Standard", "+ PresentBy", "+ SndSign", "load Standard", "+ LogoKungFu", "+ SndGameLogo", "load Title");
 		Assert.Equal(2, Data.standard);
 	}
 

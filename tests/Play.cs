@@ -46,14 +46,55 @@ public class Play
 	// Runs until the screen shows the text, for at most the given seconds.
 	public bool Until(string text, float seconds)
 	{
-		int end = Engine.frame + (int)(seconds * 60);
-		while (Engine.frame < end)
-		{
-			if (Text.Contains(text)) return true;
-			Engine.Frame();
-		}
-		return Text.Contains(text);
+		return RunUntil(() => Text.Contains(text), seconds);
 	}
 
 	public string Prefs { get { return File.Exists(prefs) ? File.ReadAllText(prefs) : ""; } }
+
+	// A floor loaded with the given lives, run until the Uncle has appeared.
+	public static Play OnFloor(int floor, int life)
+	{
+		Play play = new Play();
+		Data.floor = floor;
+		Data.life = life;
+		play.Load("Floor");
+		Assert.True(play.Until("+ Uncle ", 5f));
+		return play;
+	}
+
+	public static bool RunUntil(Func<bool> done, float seconds)
+	{
+		int end = Engine.frame + (int)(seconds * 60);
+		while (Engine.frame < end && !done()) Engine.Frame();
+		return done();
+	}
+
+	// Runs until the screen shows one of the texts after position mark, for at most the given seconds.
+	public static bool UntilAfter(Play play, int mark, float seconds, params string[] texts)
+	{
+		int end = Engine.frame + (int)(seconds * 60);
+		for (; ; Engine.Frame())
+		{
+			foreach (string text in texts)
+			{
+				if (play.Text.IndexOf(text, mark, StringComparison.Ordinal) >= 0) return true;
+			}
+			if (Engine.frame >= end) return false;
+		}
+	}
+
+	public static void InOrder(string text, params string[] steps)
+	{
+		int at = 0;
+		foreach (string step in steps)
+		{
+			at = text.IndexOf(step, at, StringComparison.Ordinal);
+			Assert.True(at >= 0, step);
+		}
+	}
+
+	public static int Count(string text, string what)
+	{
+		return text.Split(new[] { what }, StringSplitOptions.None).Length - 1;
+	}
 }

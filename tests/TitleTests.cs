@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class TitleTests
 {
@@ -128,20 +129,5 @@ public class TitleTests
 			if (line.Contains(text)) return double.Parse(line.Split(' ')[0], CultureInfo.InvariantCulture);
 		}
 		return double.NaN;
-	}
-
-	static int Count(string text, string what)
-	{
-		return text.Split(new[] { what }, StringSplitOptions.None).Length - 1;
-	}
-
-	static void InOrder(string text, params string[] steps)
-	{
-		int at = 0;
-		foreach (string step in steps)
-		{
-			at = text.IndexOf(step, at, StringComparison.Ordinal);
-			Assert.True(at >= 0, step);
-		}
 	}
 }
