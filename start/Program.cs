@@ -26,7 +26,7 @@ public static class Program
 		Scenes.Register();
 		Engine.Load("Boot");
 		Engine.Run(seconds);
-		Engine.Status();
+		Scenes.Status();
 		return 0;
 	}
 

@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static TextWriter output = Console.Out;
 		public static int frame;
+		// Prints the start's status line; called at every whole second of game time.
+		public static Action status = delegate { };
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -71,7 +73,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			if (frame > 0 && frame % 60 == 0) Status();
+			if (frame > 0 && frame % 60 == 0) status();
 			Input.before = Input.held;
 			Input.held = new HashSet<string>();
 			foreach (KeyValuePair<string, int[]> k in keys)
@@ -156,32 +158,16 @@ namespace UnityEngine
 			}
 		}
 
-		// The status line: Data's values and the player.
-		public static void Status()
-		{
-			GameObject player = GameObject.FindWithTag("Player");
-			string who = "-";
-			if (player != null)
-			{
-				exSprite sp = player.GetComponent<exSprite>();
-				who = Round(player.transform.position.x) + " " + Round(player.transform.position.y) + " " + (sp == null ? "-" : sp.shown);
-			}
-			Print(string.Format(CultureInfo.InvariantCulture,
-				"= floor {0} cycle {1} life {2} score {3} top {4} hp {5} enemy {6} time {7:00}:{8:00}.{9:00} player {10}",
-				Data.floor, Data.cycle, Data.life, Round(Data.score), Round(Data.topScore), Round(Data.playerHP), Round(Data.enemyHP),
-				Data.timeM, Data.timeS, Math.Floor(Data.timeF), who));
-		}
-
 		public static void Print(string text)
 		{
 			output.WriteLine(time.ToString("0.00", CultureInfo.InvariantCulture) + " " + text);
 		}
 
-		static string Round(float f) { return (Math.Round(f) + 0.0).ToString("0", CultureInfo.InvariantCulture); }
+		internal static string Round(float f) { return (Math.Round(f) + 0.0).ToString("0", CultureInfo.InvariantCulture); }
 
 		static bool Runs(MonoBehaviour b)
 		{
-			return !b.destroyed && b.enabled && b.gameObject.Live && b.gameObject.activeInHierarchy;
+			return !b.destroyed && b.gameObject.Live && b.gameObject.activeInHierarchy;
 		}
 
 		static void Trigger(BoxCollider self, BoxCollider other)
@@ -232,7 +218,7 @@ namespace UnityEngine
 				foreach (Component c in g.components)
 				{
 					BoxCollider box = c as BoxCollider;
-					if (box != null && box.enabled && !box.destroyed) found.Add(box);
+					if (box != null && !box.destroyed) found.Add(box);
 				}
 			}
 			return found;

@@ -52,7 +52,6 @@ public class exSprite : MonoBehaviour
 public class exSpriteFont : MonoBehaviour
 {
 	public string text = "";
-	public Color color = Color.white;
 }
 
 public class exSpriteAnimation : MonoBehaviour

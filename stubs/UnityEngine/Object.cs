@@ -70,7 +70,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return trans; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy
 		{
@@ -155,18 +154,15 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public Rigidbody rigidbody { get { return owner.GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return owner.GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 	}
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 	}
 
 	public class BoxCollider : Collider
@@ -36,10 +35,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
-
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public class Rigidbody : Component
@@ -69,8 +64,6 @@ namespace UnityEngine
 					{
 						best = enter;
 						hitInfo.collider = other;
-						hitInfo.distance = enter;
-						hitInfo.point = c1 + direction * enter;
 					}
 				}
 			}
