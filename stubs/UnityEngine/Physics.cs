@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's box colliders, Rigidbody.SweepTest and RaycastHit: axis-aligned boxes in
 // world space, headless. Not Unity's code.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -47,11 +48,12 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float best = float.MaxValue;
+			List<BoxCollider> others = Engine.Colliders(null);
 			foreach (BoxCollider own in Engine.Colliders(gameObject))
 			{
 				Vector3 c1, h1;
 				own.WorldBox(out c1, out h1);
-				foreach (BoxCollider other in Engine.Colliders(null))
+				foreach (BoxCollider other in others)
 				{
 					if (other.gameObject == gameObject || own.Overlaps(other)) continue;
 					Vector3 c2, h2;
