@@ -220,14 +220,15 @@ public class Bee : GameSystem
 	
 	private void OnTriggerStay(Collider other)
 	{
-		if(other.gameObject.name == "Uncle")
+		if(!hited && other.gameObject.name == "Uncle")
 		{	// Uncle hit
+			hited = true;
 			Data.playerHP -= 15;
 			other.gameObject.SendMessage("Hit");
 			Die();
 		}
 		// Player hit
-		if(!hited && other.gameObject.name == "UncleColKick" || other.gameObject.name == "UncleColSquatKick" || other.gameObject.name == "UncleColJumpKick")
+		if(!hited && (other.gameObject.name == "UncleColKick" || other.gameObject.name == "UncleColSquatKick" || other.gameObject.name == "UncleColJumpKick"))
 		{
 			hited = true;
 			ScoreDirection();
@@ -235,7 +236,7 @@ public class Bee : GameSystem
 			GameObject.Instantiate(sndAppDis).name = "SndAppDis";
 			Die();
 		}
-		else if(!hited && other.gameObject.name == "UncleColPunch" || other.gameObject.name == "UncleColSquatPunch" || other.gameObject.name == "UncleColJumpPunch")
+		else if(!hited && (other.gameObject.name == "UncleColPunch" || other.gameObject.name == "UncleColSquatPunch" || other.gameObject.name == "UncleColJumpPunch"))
 		{
 			hited = true;
 			ScoreDirection();

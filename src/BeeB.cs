@@ -60,7 +60,7 @@ public class BeeB : GameSystem {
 	}
 
 	void OnTriggerStay(Collider other){
-		if(!hited && other.gameObject.tag == "Player"){
+		if(!hited && !die && other.gameObject.tag == "Player"){
 			GameObject uncle = GameObject.FindWithTag("Player");
 			int stateing = uncle.GetComponent<Uncle>().stateing;
 			int squating = uncle.GetComponent<Uncle>().squating;
@@ -94,6 +94,7 @@ public class BeeB : GameSystem {
 	}
 
 	void Die(){
+		die = true;
 		GameObject disappearClone = Instantiate(disappearS, new Vector3(this.transform.position.x, this.transform.position.y, -5), this.transform.rotation) as GameObject;
 		disappearClone.name = "DisappearS";
 		Destroy(this.gameObject);

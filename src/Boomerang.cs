@@ -24,6 +24,7 @@ public class Boomerang : GameSystem
 	[System.NonSerialized]public int pathMode;
 	int turnMode;
 	int turnStep;
+	bool caught;
 	
 	float forwardTimer = 1.76f;
 	float moveSpeed = 220;
@@ -192,9 +193,10 @@ public class Boomerang : GameSystem
 		if (GameObject.Find("BossBoomerang"))
 		{
 			// Only a returning projectile touching its parent is caught; the parent's sprite is
-			// chosen by whether the path ended high or low.
-			if (state == backward && other.gameObject == transform.parent.gameObject)
+			// chosen by whether the path ended high or low, and only once.
+			if (!caught && state == backward && other.gameObject == transform.parent.gameObject)
 			{
+				caught = true;
 				if ((pathMode == 0 && turnMode == 0) || (pathMode == 1 && turnMode == 1))
 				{
 					// Upper results are pathMode 0 turning flat or pathMode 1 curving up.

@@ -39,7 +39,7 @@ public class BossBoomerang : GameSystem
 	
 	void Start()
 	{
-		hitx = 10;
+		pHitx = 10;
 		
 		// Floor number picks facing, trigger point and walking limits; other floors keep the field
 		// defaults.
@@ -435,9 +435,7 @@ public class BossBoomerang : GameSystem
 			{
 				Data.enemyHP -= 17.5f;
 				Hit();
-				// hitx flips sign on every hit while facing left, so the effect offset alternates
-				// sides.
-				hitx *= direction;
+				hitx = pHitx * direction;
 				hity = 40;
 				HitEff(hit);
 			}
@@ -445,7 +443,7 @@ public class BossBoomerang : GameSystem
 			{
 				Data.enemyHP -= 25.5f;
 				Hit();
-				hitx *= direction;
+				hitx = pHitx * direction;
 				hity = 36;
 				HitEff(hit);
 			}
@@ -453,7 +451,7 @@ public class BossBoomerang : GameSystem
 			{
 				Data.enemyHP -= 17.5f;
 				Hit();
-				hitx *= direction;
+				hitx = pHitx * direction;
 				hity = 8;
 				HitEff(hit);
 			}
@@ -461,7 +459,7 @@ public class BossBoomerang : GameSystem
 			{
 				Data.enemyHP -= 25.5f;
 				Hit();
-				hitx *= direction;
+				hitx = pHitx * direction;
 				hity = 28;
 				HitEff(hit);
 			}
@@ -469,7 +467,7 @@ public class BossBoomerang : GameSystem
 			{
 				Data.enemyHP -= 51;
 				Hit();
-				hitx *= direction;
+				hitx = pHitx * direction;
 				hity = 52;
 				HitEff(hit);
 			}

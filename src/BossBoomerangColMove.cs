@@ -13,8 +13,8 @@ public class BossBoomerangColMove : MonoBehaviour
 	
 	void Update () 
 	{
-		// Sweeps ahead and along negative z, 100 units each.
-		if(rigidbody.SweepTest(transform.forward, out hit, 100) ||
+		// Sweeps ahead and, unless a border lies ahead, along negative z, 100 units each.
+		if((rigidbody.SweepTest(transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") ||
 		   rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100))
 		{
 

@@ -15,7 +15,7 @@ public class BossJiangShiColMove : MonoBehaviour
 				
 				// Sweeps both along the object's forward axis and along -z, up to 100 units, so
 				// either hit counts as contact.
-				if (rigidbody.SweepTest (transform.forward, out hit, 100)
+				if ((rigidbody.SweepTest (transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder")
 						|| rigidbody.SweepTest (new Vector3 (0, 0, -1), out hit, 100)) {
 						// Applies only during the airborne part of a forward hop, steps 1 to 3.
 						if (jiangShiScript.state == jiangShiScript.forward && 

@@ -77,7 +77,7 @@ public class BossJiangShiMB : GameSystem {
 	}
 
 	void OnTriggerStay(Collider other){
-		if(!hited && other.gameObject.tag == "Player"){
+		if(!hited && !die && other.gameObject.tag == "Player"){
 			GameObject uncle = GameObject.FindWithTag("Player");
 			int stateing = uncle.GetComponent<Uncle>().stateing;
 			int squating = uncle.GetComponent<Uncle>().squating;

@@ -445,8 +445,10 @@ public class BossMagic : GameSystem {
 				state = throwMagicBall;
 				transportStep = 0;
 				transportTimer = 0;
-				// Cleared so the boss can throw straight after reappearing.
+				// Cleared so the boss can throw straight after reappearing, from the first step
+				// even when a blow cut an earlier throw short.
 				cdTimer = 0;
+				throwStep = 0;
 			}
 		}
 	}

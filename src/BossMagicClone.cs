@@ -98,6 +98,7 @@ public class BossMagicClone : GameSystem
             ColdDown();
             ThrowMagicBall();
             Disappear();
+            CorrPosition();
         }
 
         StopEndAnim();

@@ -15,7 +15,7 @@ public class BossMagicColMove : MonoBehaviour
     {
         // Sweeps both along forward and toward -z, so a border is detected whichever way the body
         // is oriented.
-        if (rigidbody.SweepTest(transform.forward, out hit, 100f) ||
+        if ((rigidbody.SweepTest(transform.forward, out hit, 100f) && hit.collider.gameObject.tag == "PlayerBorder") ||
             rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100f))
         {
             if (magicScript.state == magicScript.coldDown &&

@@ -18,7 +18,7 @@ public class BossMasterColMove : MonoBehaviour
 	void Update()
 	{
 		//射线测试碰撞体前方同时监测
-		if(rigidbody.SweepTest(transform.forward, out hit, 100) || rigidbody.SweepTest(new Vector3(0,0,-1), out hit, 100))
+		if((rigidbody.SweepTest(transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") || rigidbody.SweepTest(new Vector3(0,0,-1), out hit, 100))
 		{
 			//站立等待状态监测
 			if(masterScript.state == masterScript.idle)

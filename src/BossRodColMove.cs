@@ -12,7 +12,7 @@ public class BossRodColMove : MonoBehaviour {
     void Update () {
 
 	    // Sweeps 100 units along forward and along -z; either hit fills hit for the checks below.
-	    if (rigidbody.SweepTest(transform.forward, out hit, 100)||
+	    if ((rigidbody.SweepTest(transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") ||
             rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100)){
             if (rodScript.state == rodScript.forward && hit.collider.gameObject.tag == "PlayerBorder") {
                 // The boss is pushed to the barrier side it already stands on, placed so the two

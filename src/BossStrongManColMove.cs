@@ -14,7 +14,7 @@ public class BossStrongManColMove : MonoBehaviour {
 		// 버릇 처럼 rigidbody를 넣어줬는데 객체에 BoxCollider가 없으면
 		// 이 객체에도 rigidbody를 꼭 넣어줘야 한다는 뜻
 		// SweepTest는 객체의 충돌체를 앞으로 미는 수단
-		if (rigidbody.SweepTest (transform.forward, out hit, 100) || 
+		if ((rigidbody.SweepTest (transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") || 
 			rigidbody.SweepTest (new Vector3(0, 0, -1), out hit, 100)){
 			
 			// 양쪽 테투리에 부딪히면 맵밖에서 멈추는 현상 방지

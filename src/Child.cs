@@ -141,8 +141,9 @@ public class Child : GameSystem {
 			}
 			else if (other.gameObject.tag == "Player" 
 					&& other.gameObject.GetComponent<Uncle>().stateing == other.gameObject.GetComponent<Uncle>().jumping){
-				hitx = 0;
+				pHitx = 0;
 				hity = 32;
+				score = score100;
 				Data.playerHP -= 10;
 				other.gameObject.SendMessage("Hit");
 				Die();

@@ -13,8 +13,8 @@ public class ChildColMove : MonoBehaviour {
 		// 버릇 처럼 rigidbody를 넣어줬는데 객체에 BoxCollider가 없으면
 		// 이 객체에도 rigidbody를 꼭 넣어줘야 한다는 뜻
 		// SweepTest는 객체의 충돌체를 앞으로 미는 수단
-		if (!catching && rigidbody.SweepTest (transform.forward, out hit, 100) || 
-			rigidbody.SweepTest (new Vector3(0, 0, -1), out hit, 100)){
+		if (!catching && ((rigidbody.SweepTest (transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") || 
+			rigidbody.SweepTest (new Vector3(0, 0, -1), out hit, 100))){
 			GameObject uncle = GameObject.FindWithTag("Player");
 			int stateing = uncle.GetComponent<Uncle>().stateing;
 			int jumping = uncle.GetComponent<Uncle>().jumping;

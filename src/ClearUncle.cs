@@ -115,9 +115,6 @@ public class ClearUncle : GameSystem
 				
 				// sndFootStepB
 				Instantiate(sndFootStepB).name = "SndFootStepB";
-				
-				// to clearReward
-				if (stairStep >= 8) step = 4;
 			}
 			// not stair
 			else if (stairUp && timer <= 0)
@@ -128,6 +125,9 @@ public class ClearUncle : GameSystem
 				transform.position = new Vector3(transform.position.x + stairx * direction,
 					transform.position.y + 16, transform.position.z);
 				timer = stairDelay;
+				
+				// to clearReward
+				if (stairStep >= 8) step = 4;
 			}
 			
 		}

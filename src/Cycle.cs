@@ -4,8 +4,8 @@ public class Cycle : MonoBehaviour
 	public exSpriteFont spFnt;
 	void Start()
 	{
-		// Set only once at Start, so later changes to the loop count are not shown until the
-		// object restarts.
+		// Set at Start and again when Update caps the loop count; other changes are not shown
+		// until the object restarts.
 		spFnt.text = "" + Data.cycle;
 	}
 	void Update()
@@ -14,6 +14,7 @@ public class Cycle : MonoBehaviour
 		if(Data.cycle > 9)
 		{
 			Data.cycle = 9;
+			spFnt.text = "" + Data.cycle;
 		}
 	}
 }

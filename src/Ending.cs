@@ -75,7 +75,7 @@ public class Ending : MonoBehaviour
 	{
 		// Timers count down first so each step below sees this frame's time.
 		EndingTimer();
-		Heart();
+		if(heart) Heart();
 		Text();
 		NextScene();
 	}
@@ -149,7 +149,7 @@ public class Ending : MonoBehaviour
 	
 	private void FadeInFinish()
 	{// Message as FadeIn's finish
-		// Starts the text sequence: after 3.75 s the first two texts fade away.
+		// Starts the hearts and the text sequence: after 3.75 s the first two texts fade away.
 		heart = true;
 		textStep = 1;
 		textTimer = textDelay;

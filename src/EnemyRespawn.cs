@@ -89,7 +89,7 @@ public class EnemyRespawn : RespawnSystem {
 		}
 		if (Data.floor == 4) {
 			bossName = "BossMagic";
-			GameObject obj4 = Instantiate(bossMagic, new Vector3(3576, -80, transform.rotation.z),
+			GameObject obj4 = Instantiate(bossMagic, new Vector3(3576, -80, transform.position.z),
 										transform.rotation) as GameObject;
 			obj4.name = "BossMagic";
 			obj4.GetComponent<BossMagic>().direction = left;
@@ -147,7 +147,7 @@ public class EnemyRespawn : RespawnSystem {
 		}
 		if (Data.floor == 12) {
 			bossName = "BossMagic";
-			GameObject obj4 = Instantiate(bossMagic, new Vector3(408, -80, transform.rotation.z),
+			GameObject obj4 = Instantiate(bossMagic, new Vector3(408, -80, transform.position.z),
 										transform.rotation) as GameObject;
 			obj4.name = "BossMagic";
 			obj4.GetComponent<BossMagic>().direction = right;
@@ -167,7 +167,7 @@ public class EnemyRespawn : RespawnSystem {
 									transform.rotation) as GameObject;
 			obj3.name = "BossStrongMan";
 			obj3.GetComponent<BossStrongMan>().direction = right;
-			GameObject obj4 = Instantiate(bossMagic, new Vector3(1432, -80, transform.rotation.z),
+			GameObject obj4 = Instantiate(bossMagic, new Vector3(1432, -80, transform.position.z),
 										transform.rotation) as GameObject;
 			obj4.name = "BossMagic";
 			obj4.GetComponent<BossMagic>().direction = right;

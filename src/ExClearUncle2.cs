@@ -105,14 +105,14 @@ public class ExClearUncle2 : GameSystem
 				// key
 				if (Input.anyKey)
 				{
-					// Step 3 stops both branches so only one fade-out is created even when both
-					// fire in a frame.
+					// Step 3 ends the wait, and the timer branch is skipped, so only one fade-out is
+					// created.
 					step = 3;
 					Instantiate(fadeOut).name = "FadeOut";
 				}
 				
 				// timer
-				if (timer <= 0)
+				else if (timer <= 0)
 				{
 					step = 3;
 					Instantiate(fadeOut).name = "FadeOut";

@@ -473,6 +473,8 @@ void Clear()
 			// is then forced to 0 so a leftover fraction can't be counted.
 			if(Data.playerHP >= 1)
 			{
+				// A long frame moves no more HP than is left.
+				if(counter > Data.playerHP) counter = Data.playerHP;
 				if(counter >= 1)
 				{
 					// Score is moved in whole HP units only; the fraction stays in counter. At

@@ -154,9 +154,8 @@ public class JiangShi : GameSystem {
 			GameObject player = GameObject.FindWithTag("Player");
 			float dist = Vector2.Distance(new Vector2(transform.position.x, 0.0f), new Vector2(player.transform.position.x, 0.0f));
 
-			// Distance is horizontal only. Both checks below can fire in one frame; if the stand
-			// timer is also spent, the jump overwrites the bite and the bite animation keeps
-			// playing from the jump state.
+			// Distance is horizontal only. A bite in reach wins over a jump when the stand timer
+			// is also spent.
 			if(dist <= 26.0f){
 				state = bite;
 				
@@ -164,8 +163,7 @@ public class JiangShi : GameSystem {
 				
 				spAnim.Play("JiangShiBite1");
 			}
-			
-			if(standTimer <= 0.0f){
+			else if(standTimer <= 0.0f){
 				state = jump;
 				
 				jumpStep = 0;
@@ -425,7 +423,7 @@ public class JiangShi : GameSystem {
 	/// to one per hitDelay.
 	/// </summary>
 	void OnTriggerStay(Collider other){
-		if(canHit){
+		if(canHit && state != stop && state != endDisappear){
 			if(other.gameObject.name == "UncleColKick"){
 				hbSpeed = 160.0f;
 				Hit();

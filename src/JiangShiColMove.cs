@@ -13,7 +13,7 @@ public class JiangShiColMove : MonoBehaviour {
 
 	void Update(){
 		// Sweeps 100 units forward and toward negative z; either hit feeds the checks below.
-		if(GetComponent<Rigidbody>().SweepTest(transform.forward, out hit, 100.0f) || 
+		if((GetComponent<Rigidbody>().SweepTest(transform.forward, out hit, 100.0f) && hit.collider.gameObject.tag == "PlayerBorder") || 
 		   GetComponent<Rigidbody>().SweepTest(new Vector3(0.0f, 0.0f, -1.0f), out hit, 100.0f)){
 			
 			// Only while airborne in a hop (steps 1 to 3), so walking or backing off is not

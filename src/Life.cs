@@ -13,6 +13,7 @@ public class Life : MonoBehaviour
 		if(Data.life > 9)
 		{
 			Data.life = 9;
+			spFnt.text = "" + Data.life;
 		}
 		//LifeBonus
 		if(Data.lifeBonus == 0 && Data.score >= 20000)

@@ -17,12 +17,12 @@ public class ManColMove : MonoBehaviour
    {
       // SweepTest casts this rigidbody's collider up to 100 units and fills hit with the first
       // contact.
-      if (!catching && rigidbody.SweepTest(transform.forward, out hit, 100) ||
-          rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100))
+      if (!catching && ((rigidbody.SweepTest(transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") ||
+          rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100)))
       {
          if (hit.collider.gameObject.tag == "PlayerBorder")
          {
-            // Set once, so the forward sweep is not tested again by this component.
+            // Set once, so neither sweep is tested again by this component.
             catching = true;
             GameObject player;
             // Equal x counts as the right side. The counter is raised before ToCatch runs, so that

@@ -88,8 +88,9 @@ public class SnakeDown : GameSystem
    {
       // Touching the player costs 20 HP and destroys the snake at once, whether it is falling or
       // grounded.
-      if (other.gameObject.tag == "Player")
+      if (!hited && other.gameObject.tag == "Player")
       {
+         hited = true;
          Data.playerHP -= 20;
          other.gameObject.SendMessage("Hit");
          

@@ -91,10 +91,11 @@ public class Standard : GameSystem
 	// input key
 	void InputKey()
 	{
-		// Slash cannot be skipped; sign and logo jump ahead on any key.
+		// Slash cannot be skipped; sign and logo jump ahead on any key press, so a key still held
+		// from the sign does not skip the logo.
 		if (Data.standard == 1 || Data.standard == 2)
 		{
-			if (Input.anyKey)
+			if (Input.anyKeyDown)
 			{
 				// to title & start game
 				if (Data.standard == 2)

@@ -501,7 +501,7 @@ public class Uncle : GameSystem {
 			else {
 				damageTimer = 0f;
 				if (!arrest && ctrlUp) { ToJump2(); }
-				if (ctrlDown) {
+				else if (ctrlDown) {
 					ToSquat();
 				}
 				else if (ctrlLeft || ctrlRight) {

@@ -12,8 +12,8 @@ public class ZombieColMove : MonoBehaviour
 
 	void  Update ()
 	{
-		// && binds tighter than ||, so the -z sweep still runs when catching is true.
-		if (!catching && rigidbody.SweepTest(transform.forward, out hit, 100) || rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100)) {
+		// Once catching, neither sweep runs again.
+		if (!catching && ((rigidbody.SweepTest(transform.forward, out hit, 100) && hit.collider.gameObject.tag == "PlayerBorder") || rigidbody.SweepTest(new Vector3(0, 0, -1), out hit, 100))) {
 			// ToCatch ( in Zombie.cs )
 			if (hit.collider.gameObject.tag == "PlayerBorder") {
 				// Records the catcher on the side the zombie is on, before ToCatch reads the

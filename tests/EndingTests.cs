@@ -122,7 +122,9 @@ public class EndingTests
 		Play play = new Play("Clear=1");
 		Data.floor = 5;
 		Data.cycle = 9;
-		play.Load("Ending").Run(0.1f);
+		play.Load("Ending");
+		Assert.True(play.Until("- FadeIn", 2f));
+		play.Run(0.1f);
 		Assert.Equal(0f, ScaleX("EndHeart2"));
 		play.Run(0.25f);
 		Assert.Equal(1f, ScaleX("EndHeart2"));

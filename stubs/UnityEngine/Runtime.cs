@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name) { return held.Contains(name) && !before.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString().ToLowerInvariant()); }
 		public static bool anyKey { get { return held.Count > 0; } }
+		public static bool anyKeyDown { get { return !held.IsSubsetOf(before); } }
 	}
 
 	public static class Application
