@@ -92,8 +92,9 @@ public class Bomb : GameSystem
 	
 	private void OnTriggerStay(Collider other)
 	{
-		if(other.gameObject.name == "Uncle")
+		if(!hited && other.gameObject.name == "Uncle")
 		{	// Uncle hit
+			hited = true;
 			Data.playerHP -= 20;
 			other.gameObject.SendMessage("Hit");
 			Die();

@@ -31,8 +31,9 @@ public class BombPiece : GameSystem
 	
 	private void OnTriggerStay(Collider other)
 	{
-		if(other.gameObject.name == "Uncle")
+		if(!hited && other.gameObject.name == "Uncle")
 		{	// Uncle hit
+			hited = true;
 			Data.playerHP -= 20;
 			other.gameObject.SendMessage("Hit");
 			GameObject.Instantiate(hit, transform.position, transform.rotation).name = "Hit";

@@ -65,8 +65,9 @@ public class DragonDown : GameSystem {
 
     private void OnTriggerStay (Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        if (!hited && other.gameObject.tag == "Player")
         {
+            hited = true;
             // Touching the player costs 20 HP, then Die removes this object.
             Data.playerHP -= 20;
             other.gameObject.SendMessage ("Hit");

@@ -36,7 +36,8 @@ public class Knife : GameSystem {
 	void OnTriggerStay(Collider other){
 		// Matches the hero by object name; one contact costs 20 HP and destroys the knife, so it
 		// hits once.
-		if(other.gameObject.name == "Uncle"){
+		if(!hited && other.gameObject.name == "Uncle"){
+			hited = true;
 
 			Data.playerHP -= 20.0f;
 			

@@ -164,6 +164,22 @@ public class BossTests
 	}
 
 	[Fact]
+	public void TheMagiciansCloneFollowsTheUncleButStaysInsideItsBorders()
+	{
+		Play play = OnFloor(4, 3);
+		BossMagic boss = Boss("BossMagic") as BossMagic;
+		GameObject uncle = GameObject.FindWithTag("Player");
+		uncle.transform.position = new Vector3(2300f, -80f, 0f);
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(boss.bossMagicClone, new Vector3(2140f, -80f, 0f), Quaternion.identity);
+		clone.GetComponent<BossMagicClone>().direction = boss.right;
+		play.Run(0.1f);
+		Assert.Equal(2232f, clone.transform.position.x);
+		uncle.transform.position = new Vector3(2600f, -80f, 0f);
+		play.Run(0.05f);
+		Assert.Equal(2440f, clone.transform.position.x);
+	}
+
+	[Fact]
 	public void TheBoomerangFliesOutTurnsAndIsCaughtByItsBoss()
 	{
 		Play play = OnFloor(2, 3);

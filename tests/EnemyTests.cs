@@ -149,6 +149,41 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void BeesSnakesAndDragonsMetByTwoBoxesInOneFrameAreStruckOnce()
+	{
+		Play play = OnFloor(4, 3);
+		Uncle uncle = TheUncle();
+		GameObject bee = GameObject.Find("Main Camera").GetComponent<Floor>().beeBoxDown.GetComponent<BeeBoxDown>().bee;
+		GameObject beeB = GameObject.Find("BossMagic").GetComponent<BossMagic>().magicBall1.GetComponent<MagicBall1>().beeB;
+		EnemyRespawn respawn = GameObject.Find("EnemyRespawn").GetComponent<EnemyRespawn>();
+		Assert.Equal(new[] { 1, 1 }, Struck(play, bee, 150f, uncle.colKick, uncle.colSquatKick, uncle.colSquatPunch));
+		Assert.Equal(new[] { 1, 1 }, Struck(play, beeB, 150f, uncle.colPunch, uncle.colJumpKick));
+
+		// Touching the Uncle as a blow lands: he is stung, and the blow scores nothing.
+		float hp = Data.playerHP;
+		Assert.Equal(new[] { 0, 1 }, Struck(play, bee, 0f, uncle.colKick));
+		Assert.Equal(new[] { 0, 1 }, Struck(play, beeB, 0f, uncle.colKick));
+		Assert.Equal(new[] { 0, 1 }, Struck(play, respawn.snakeDown, 0f, uncle.colKick));
+		Assert.Equal(new[] { 0, 1 }, Struck(play, respawn.dragonDown, 0f, uncle.colKick));
+		Assert.Equal(hp - 15f - 15f - 20f - 20f, Data.playerHP);
+	}
+
+	[Fact]
+	public void AFadingJiangShiIgnoresABlowAndVanishes()
+	{
+		Play play = OnFloor(4, 3);
+		GameSystem jiangShi = Spawn(r => r.jiangShi, 150f);
+		play.Run(0.05f);
+		jiangShi.ToEndDisappear();
+		GameObject box = Over(jiangShi, TheUncle().colKick);
+		Engine.Frame();
+		Assert.Equal(jiangShi.endDisappear, jiangShi.state);
+		play.Run(0.5f);
+		Assert.False(jiangShi);
+		UnityEngine.Object.Destroy(box);
+	}
+
+	[Fact]
 	public void EveryEnemyAnswersABossWakingAndOutlivesTheUncleQuietly()
 	{
 		Play play = OnFloor(4, 0);
@@ -211,6 +246,33 @@ public class EnemyTests
 		GameSystem enemy = go.GetComponent<GameSystem>();
 		enemy.direction = -uncle.direction;
 		return enemy;
+	}
+
+	// Scores and vanish effects when a clone of the prefab, dx ahead of the Uncle and 20 up, meets
+	// the attack boxes in its first frame.
+	static int[] Struck(Play play, GameObject prefab, float dx, params GameObject[] boxes)
+	{
+		GameSystem enemy = Spawn(r => prefab, dx);
+		enemy.transform.position += new Vector3(0f, 20f, 0f);
+		// The magic ball gives its bee a flight time.
+		if (enemy is BeeB) ((BeeB)enemy).forwardTimer = 1f;
+		int mark = play.Text.Length;
+		List<GameObject> clones = new List<GameObject>();
+		foreach (GameObject box in boxes) clones.Add(Over(enemy, box));
+		play.Run(0.05f);
+		foreach (GameObject clone in clones) UnityEngine.Object.Destroy(clone);
+		Engine.Frame();
+		string after = play.Text.Substring(mark);
+		return new[] { Count(after, "+ Score "), Count(after, "+ DisappearS ") };
+	}
+
+	// A clone of an attack box whose box sits on the enemy's.
+	static GameObject Over(GameSystem enemy, GameObject box)
+	{
+		Vector3 at = enemy.transform.position + enemy.GetComponent<BoxCollider>().center - box.GetComponent<BoxCollider>().center;
+		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(box, at, Quaternion.identity);
+		clone.name = box.name;
+		return clone;
 	}
 
 	static int Catchers(Uncle uncle)

@@ -14,14 +14,16 @@ public class IntroTests
 	}
 
 	[Fact]
-	public void AnyKeySkipsTheSign()
+	public void AnyKeySkipsTheSignAndAKeyStillHeldDoesNotSkipTheLogo()
 	{
 		Play play = new Play().Load("Boot");
 		Assert.True(play.Until("+ PresentBy", 10f));
-		play.Keys("0 a");
-		play.Run(0.2f);
+		play.Keys("0 a 0.3");
+		play.Run(1.2f);
 		Assert.Equal(2, Data.standard);
 		Assert.DoesNotContain("SndSign", play.Text);
+		Assert.Contains("+ LogoKungFu", play.Text);
+		Assert.False(Data.startGame);
 	}
 
 	[Fact]
