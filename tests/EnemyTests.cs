@@ -175,12 +175,11 @@ public class EnemyTests
 		GameSystem jiangShi = Spawn(r => r.jiangShi, 150f);
 		play.Run(0.05f);
 		jiangShi.ToEndDisappear();
-		GameObject box = Over(jiangShi, TheUncle().colKick);
+		Over(jiangShi, TheUncle().colKick);
 		Engine.Frame();
 		Assert.Equal(jiangShi.endDisappear, jiangShi.state);
 		play.Run(0.5f);
 		Assert.False(jiangShi);
-		UnityEngine.Object.Destroy(box);
 	}
 
 	[Fact]
