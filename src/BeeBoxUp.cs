@@ -49,8 +49,7 @@ public class BeeBoxUp : GameSystem
 			vspeed = 0;
 			if(state == endDisappear)
 			{
-				Color c = sp.color;
-				if(c.a > 0)
+				if(sp.color.a > 0)
 					sp.color = new Color(1,1,1, sp.color.a-4*Time.deltaTime);
 				else
 					Destroy(gameObject);

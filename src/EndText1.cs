@@ -15,8 +15,7 @@ public class EndText1 : MonoBehaviour
 		if(disappear)
 		{
 			// Alpha falls 2 per second, so a fully opaque text is gone in about half a second.
-			Color c = sp.color;
-			if(c.a > 0)
+			if(sp.color.a > 0)
 				sp.color = new Color(1,1,1, sp.color.a-2*Time.deltaTime);
 			else
 			{

@@ -10,9 +10,8 @@ public class EndText2 : MonoBehaviour
 	{
 		if(disappear)
 		{
-			Color c = sp.color;
 			// Fades out at 2 alpha per second, about half a second from opaque.
-			if(c.a > 0)
+			if(sp.color.a > 0)
 				sp.color = new Color(1,1,1, sp.color.a-2*Time.deltaTime);
 			else
 			{

@@ -10,9 +10,8 @@ public class EndText3 : MonoBehaviour
 	{
 		if(!appeared)
 		{
-			Color c = sp.color;
 			// Alpha rises 2 per second, so the text is fully shown in about half a second.
-			if(c.a < 1)
+			if(sp.color.a < 1)
 				sp.color = new Color(1,1,1, sp.color.a+2*Time.deltaTime);
 			else
 			{

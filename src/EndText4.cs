@@ -10,10 +10,9 @@ public class EndText4 : MonoBehaviour
 	{
 		if(!appeared)
 		{
-			Color c = sp.color;
 			// Fades in like EndText3 but sends no message, so only EndText3 moves the ending
 			// forward.
-			if(c.a < 1)
+			if(sp.color.a < 1)
 				sp.color = new Color(1,1,1, sp.color.a+2*Time.deltaTime);
 			else
 			{

@@ -17,8 +17,7 @@ public class FadeIn : GameSystem {
 
 	void Update () {
 		if (fadeIned == false) {
-			Color colorA = sp.color;
-			if (colorA.a > 0.0f) {
+			if (sp.color.a > 0.0f) {
 				// Alpha drops by 2 per second, so a fully opaque overlay clears in about half a
 				// second.
 				sp.color = new Color (1.0f, 1.0f, 1.0f, sp.color.a - 2.0f * Time.deltaTime);

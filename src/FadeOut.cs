@@ -15,8 +15,7 @@ public class FadeOut : GameSystem {
 
 	void Update () {
 		if (fadeOuted == false) {
-			Color colorA = sp.color;
-			if (colorA.a < 1.0f) {
+			if (sp.color.a < 1.0f) {
 				if (Data.floor >= 1 && Data.floor <= 5) {
 					// Floors 1 to 5 fade at 4 per second (about 0.25 s); any other floor takes
 					// about 1 s.

@@ -44,9 +44,8 @@ public class OpFamily : GameSystem
 			Timer();
 			if(transform.position.x <= exitPoint)
 			{
-				GameObject g = GameObject.FindWithTag("MainCamera");
 				// Tells the camera the opening walk is over before this object is removed.
-				g.SendMessage("OpFamilyEnd");
+				GameObject.FindWithTag("MainCamera").SendMessage("OpFamilyEnd");
 				Destroy(gameObject);
 			}
 			// The two help lines swap every 0.75 seconds once past the help point.

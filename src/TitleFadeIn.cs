@@ -43,8 +43,7 @@ public class TitleFadeIn : GameSystem
 			// visit.
 			if(!fadeInStarted)
 			{
-				Color color = sp.color;
-				if( color.a < 0.5)
+				if( sp.color.a < 0.5)
 				{
 					fadeInStarted = true;
 					Instantiate(sndTitle).name = "SndTitle";
@@ -56,8 +55,7 @@ public class TitleFadeIn : GameSystem
 		{
 			if(timer <= 0)
 			{
-				Color color = sp.color;
-				if( color.a > 0)
+				if( sp.color.a > 0)
 				{
 					// Alpha falls by 1 per second, so a fade from 1 takes about 1 s.
 					sp.color = new Color(1, 1, 1, sp.color.a - Time.deltaTime);

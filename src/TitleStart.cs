@@ -44,8 +44,7 @@ public class TitleStart : GameSystem
 		{
 			if(!appear && !delayTrigger)
 			{
-				Color color = sp.color;
-				if(color.a < 1)
+				if(sp.color.a < 1)
 				{
 					sp.color = new Color(1, 1, 1, sp.color.a + flashSpeed*Time.deltaTime);
 				}
@@ -59,8 +58,7 @@ public class TitleStart : GameSystem
 
 			if(appear && !delayTrigger)
 			{
-				Color color = sp.color;
-				if(color.a > 0)
+				if(sp.color.a > 0)
 				{
 					sp.color = new Color(1, 1, 1, sp.color.a - flashSpeed*Time.deltaTime);
 				}
