@@ -15,7 +15,7 @@ public class ExOpObj : GameSystem
 	void Start()
 	{
 		// left
-		direction = -1;
+		direction = left;
 		
 		// exit point
 		GameObject go = GameObject.FindWithTag("MainCamera");

@@ -13,7 +13,7 @@ public class OpFamily : GameSystem
 	float helpDelay = 0.75f;
 	void Start()
 	{
-		direction = -1;
+		direction = left;
 		GameObject mainCamera = GameObject.FindWithTag("MainCamera");
 		// The help lines start alternating once the group walks left past 70 units right of the
 		// camera.
