@@ -229,26 +229,26 @@ public class BossMagicClone : GameSystem
             {
                 magicBally = 56f;
 
-                GameObject i = Instantiate(magicBall2, new Vector3(
+                GameObject magicBallClone = Instantiate(magicBall2, new Vector3(
                     base.transform.position.x + magicBallx * direction,
                     base.transform.position.y + magicBally,
                     -1f), base.transform.rotation) as GameObject;
-                i.name = "MagicBall";
-                i.GetComponent<MagicBall2>().direction = direction;
-                i.GetComponent<MagicBall2>().pathMode = 0;
+                magicBallClone.name = "MagicBall";
+                magicBallClone.GetComponent<MagicBall2>().direction = direction;
+                magicBallClone.GetComponent<MagicBall2>().pathMode = 0;
                 sp.SetSprite(sp.atlas, sp.atlas.GetIndexByName("BossMagicAttackUp"), false);
             }
             else if (throwMode == 2)
             {
                 magicBally = 40f;
 
-                GameObject j = Instantiate(magicBall2, new Vector3(
+                GameObject magicBallClone = Instantiate(magicBall2, new Vector3(
                     base.transform.position.x + magicBallx * direction,
                     base.transform.position.y + magicBally,
                     -1f), base.transform.rotation) as GameObject;
-                j.name = "MagicBall";
-                j.GetComponent<MagicBall2>().direction = direction;
-                j.GetComponent<MagicBall2>().pathMode = 1;
+                magicBallClone.name = "MagicBall";
+                magicBallClone.GetComponent<MagicBall2>().direction = direction;
+                magicBallClone.GetComponent<MagicBall2>().pathMode = 1;
                 sp.SetSprite(sp.atlas, sp.atlas.GetIndexByName("BossMagicAttackDown"), false);
             }
         }

@@ -229,22 +229,22 @@ public class BossMagicEx1 : GameSystem
                 {
                     magicBeeY = 56f;
 
-                    GameObject i = Instantiate(bossMagicExBee, new Vector3(
+                    GameObject bossMagicExBeeClone = Instantiate(bossMagicExBee, new Vector3(
                         transform.position.x + magicBeeX * direction,
                         transform.position.y + magicBeeY,
                         -1f), transform.rotation) as GameObject;
-                    i.name = "BossMagicExBee";
+                    bossMagicExBeeClone.name = "BossMagicExBee";
                     sp.SetSprite(sp.atlas, sp.atlas.GetIndexByName("BossMagicAttackUp"), false);
                 }
                 else if (throwMode == 1)
                 {
                     magicBeeY = 40f;
 
-                    GameObject j = Instantiate(bossMagicExBee, new Vector3(
+                    GameObject bossMagicExBeeClone = Instantiate(bossMagicExBee, new Vector3(
                         transform.position.x + magicBeeX * direction,
                         transform.position.y + magicBeeY,
                         -1f), transform.rotation) as GameObject;
-                    j.name = "BossMagicExBee";
+                    bossMagicExBeeClone.name = "BossMagicExBee";
                     sp.SetSprite(sp.atlas, sp.atlas.GetIndexByName("BossMagicAttackDown"), false);
                 }
             }

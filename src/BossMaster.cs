@@ -321,13 +321,13 @@ public class BossMaster : GameSystem
 					state = idle;
 					
 					//向敌人发送冲向玩家的信号
-					GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
-					foreach(GameObject t in enemy)
+					GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+					foreach(GameObject enemy in enemies)
 					{
 						// Every Enemy, this boss included, gets the message, which is why the
 						// empty ToBackward below exists. SendMessage with no receiver option logs
 						// an error if an object lacks the method.
-						t.SendMessage("ToBackward");
+						enemy.SendMessage("ToBackward");
 					}
 				} 
 			}
@@ -338,10 +338,10 @@ public class BossMaster : GameSystem
 				{
 					state = idle;
 					
-					GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
-					foreach(GameObject t in enemy)
+					GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+					foreach(GameObject enemy in enemies)
 					{
-						t.SendMessage("ToBackward");
+						enemy.SendMessage("ToBackward");
 					}
 				}
 			}
@@ -855,11 +855,11 @@ public class BossMaster : GameSystem
 	
 	void HitRandom()
 	{
-		// The local int shadows the block state field. A roll of 0 means the boss evades.
+		// A blockRoll of 0 means the boss evades.
 		// Otherwise damage applies only when canHit allows, which gives the 0.175 s of
 		// invulnerability set in Hit.
-		int block = Random.Range(0,blockRate);
-		if(canHit && block != 0)
+		int blockRoll = Random.Range(0,blockRate);
+		if(canHit && blockRoll != 0)
 		{
 			state = damage;
 			damageTimer = damageDelay;
@@ -912,7 +912,7 @@ public class BossMaster : GameSystem
 				MasterHitEff();
 			}
 		}
-		else if(block == 0)
+		else if(blockRoll == 0)
 		{
 			if(hitTag == "SquatKick")
 			{
@@ -957,8 +957,8 @@ public class BossMaster : GameSystem
 			{
 				// A low sweep on an idle or blocking boss gets a jump kick with chance 1/4 and a
 				// plain jump otherwise.
-				int jump = Random.Range(0,4);
-				if(jump == 0)
+				int jumpRoll = Random.Range(0,4);
+				if(jumpRoll == 0)
 				{
 					ToJumpKick();
 				}

@@ -68,117 +68,117 @@ public class EnemyRespawn : RespawnSystem {
 		
 		if (Data.floor == 1) {
 			bossName = "BossRod";
-			GameObject obj1 = Instantiate(bossRod, new Vector3(408, -80, transform.position.z),
+			GameObject bossRodObj = Instantiate(bossRod, new Vector3(408, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj1.name = "BossRod";
-			obj1.GetComponent<BossRod>().direction = right;
+			bossRodObj.name = "BossRod";
+			bossRodObj.GetComponent<BossRod>().direction = right;
 		}
 		if (Data.floor == 2) {
 			bossName = "BossBoomerang";
-			GameObject obj2 = Instantiate(bossBoomerang, new Vector3(3576, -80, 20),
+			GameObject bossBoomerangObj = Instantiate(bossBoomerang, new Vector3(3576, -80, 20),
 										transform.rotation) as GameObject;
-			obj2.name = "BossBoomerang";
-			obj2.GetComponent<BossBoomerang>().direction = left;
+			bossBoomerangObj.name = "BossBoomerang";
+			bossBoomerangObj.GetComponent<BossBoomerang>().direction = left;
 		}
 		if (Data.floor == 3) {
 			bossName = "BossStrongMan";
-			GameObject obj3 = Instantiate(bossStrongMan, new Vector3(408, -80, transform.position.z),
+			GameObject bossStrongManObj = Instantiate(bossStrongMan, new Vector3(408, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj3.name = "BossStrongMan";
-			obj3.GetComponent<BossStrongMan>().direction = right;
+			bossStrongManObj.name = "BossStrongMan";
+			bossStrongManObj.GetComponent<BossStrongMan>().direction = right;
 		}
 		if (Data.floor == 4) {
 			bossName = "BossMagic";
-			GameObject obj4 = Instantiate(bossMagic, new Vector3(3576, -80, transform.position.z),
+			GameObject bossMagicObj = Instantiate(bossMagic, new Vector3(3576, -80, transform.position.z),
 										transform.rotation) as GameObject;
-			obj4.name = "BossMagic";
-			obj4.GetComponent<BossMagic>().direction = left;
+			bossMagicObj.name = "BossMagic";
+			bossMagicObj.GetComponent<BossMagic>().direction = left;
 		}
 		if (Data.floor == 5) {
 			bossName = "BossMaster";
-			GameObject obj5 = Instantiate(bossMaster, new Vector3(408, -80, transform.position.z),
+			GameObject bossMasterObj = Instantiate(bossMaster, new Vector3(408, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj5.name = "BossMaster";
-			obj5.GetComponent<BossMaster>().direction = right;
+			bossMasterObj.name = "BossMaster";
+			bossMasterObj.GetComponent<BossMaster>().direction = right;
 		}
 		if (Data.floor == 8) {
 			bossName = "BossRod";
-			GameObject obj1 = Instantiate(bossRod, new Vector3(408, -80, transform.position.z),
+			GameObject bossRodObj = Instantiate(bossRod, new Vector3(408, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj1.name = "BossRod";
-			obj1.GetComponent<BossRod>().direction = right;
-			GameObject obj6 = Instantiate(bossMagicEx1, new Vector3(360, -80, transform.position.z),
+			bossRodObj.name = "BossRod";
+			bossRodObj.GetComponent<BossRod>().direction = right;
+			GameObject bossMagicEx1Obj = Instantiate(bossMagicEx1, new Vector3(360, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj6.name = "BossMagicEx1";
-			obj6.GetComponent<BossMagicEx1>().direction = right;
+			bossMagicEx1Obj.name = "BossMagicEx1";
+			bossMagicEx1Obj.GetComponent<BossMagicEx1>().direction = right;
 		}
 		if (Data.floor == 9) {
 			bossName = "BossBoomerang";
-			GameObject obj2 = Instantiate(bossBoomerang, new Vector3(3576, -80, 20),
+			GameObject bossBoomerangObj = Instantiate(bossBoomerang, new Vector3(3576, -80, 20),
 										transform.rotation) as GameObject;
-			obj2.name = "BossBoomerang";
-			obj2.GetComponent<BossBoomerang>().direction = left;
-			GameObject obj7 = Instantiate(bossMagicEx1, new Vector3(3624, -80, transform.position.z),
+			bossBoomerangObj.name = "BossBoomerang";
+			bossBoomerangObj.GetComponent<BossBoomerang>().direction = left;
+			GameObject bossMagicEx1Obj = Instantiate(bossMagicEx1, new Vector3(3624, -80, transform.position.z),
 										transform.rotation) as GameObject;
-			obj7.name = "BossMagicEx1";
-			obj7.GetComponent<BossMagicEx1>().direction = left;
+			bossMagicEx1Obj.name = "BossMagicEx1";
+			bossMagicEx1Obj.GetComponent<BossMagicEx1>().direction = left;
 		}
 		if (Data.floor == 10) {
 			bossName = "BossStrongMan";
-			GameObject obj3 = Instantiate(bossStrongMan, new Vector3(408, -80, transform.position.z),
+			GameObject bossStrongManObj = Instantiate(bossStrongMan, new Vector3(408, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj3.name = "BossStrongMan";
-			obj3.GetComponent<BossStrongMan>().direction = right;
-			GameObject obj8 = Instantiate(bossMagicEx1, new Vector3(360, -80, transform.position.z),
+			bossStrongManObj.name = "BossStrongMan";
+			bossStrongManObj.GetComponent<BossStrongMan>().direction = right;
+			GameObject bossMagicEx1Obj = Instantiate(bossMagicEx1, new Vector3(360, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj8.name = "BossMagicEx1";
-			obj8.GetComponent<BossMagicEx1>().direction = right;
+			bossMagicEx1Obj.name = "BossMagicEx1";
+			bossMagicEx1Obj.GetComponent<BossMagicEx1>().direction = right;
 		}
 		if (Data.floor == 11) {
 			bossName = "BossMaster";
-			GameObject obj5 = Instantiate(bossMaster, new Vector3(3576, -80, transform.position.z),
+			GameObject bossMasterObj = Instantiate(bossMaster, new Vector3(3576, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj5.name = "BossMaster";
-			obj5.GetComponent<BossMaster>().direction = left;
-			GameObject obj9 = Instantiate(bossMagicEx1, new Vector3(3624, -80, transform.position.z),
+			bossMasterObj.name = "BossMaster";
+			bossMasterObj.GetComponent<BossMaster>().direction = left;
+			GameObject bossMagicEx1Obj = Instantiate(bossMagicEx1, new Vector3(3624, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj9.name = "BossMagicEx1";
-			obj9.GetComponent<BossMagicEx1>().direction = left;
+			bossMagicEx1Obj.name = "BossMagicEx1";
+			bossMagicEx1Obj.GetComponent<BossMagicEx1>().direction = left;
 		}
 		if (Data.floor == 12) {
 			bossName = "BossMagic";
-			GameObject obj4 = Instantiate(bossMagic, new Vector3(408, -80, transform.position.z),
+			GameObject bossMagicObj = Instantiate(bossMagic, new Vector3(408, -80, transform.position.z),
 										transform.rotation) as GameObject;
-			obj4.name = "BossMagic";
-			obj4.GetComponent<BossMagic>().direction = right;
+			bossMagicObj.name = "BossMagic";
+			bossMagicObj.GetComponent<BossMagic>().direction = right;
 		}
 		// Floor 15 places six bosses but never sets bossName, so the boss-position gates on other
 		// floors do not apply here.
 		if (Data.floor == 15) {
-			GameObject obj1 = Instantiate(bossRod, new Vector3(3352, -80, transform.position.z),
+			GameObject bossRodObj = Instantiate(bossRod, new Vector3(3352, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj1.name = "BossRod";
-			obj1.GetComponent<BossRod>().direction = right;
-			GameObject obj2 = Instantiate(bossBoomerang, new Vector3(2712, -80, 20),
+			bossRodObj.name = "BossRod";
+			bossRodObj.GetComponent<BossRod>().direction = right;
+			GameObject bossBoomerangObj = Instantiate(bossBoomerang, new Vector3(2712, -80, 20),
 										transform.rotation) as GameObject;
-			obj2.name = "BossBoomerang";
-			obj2.GetComponent<BossBoomerang>().direction = right;
-			GameObject obj3 = Instantiate(bossStrongMan, new Vector3(2072, -80, transform.position.z),
+			bossBoomerangObj.name = "BossBoomerang";
+			bossBoomerangObj.GetComponent<BossBoomerang>().direction = right;
+			GameObject bossStrongManObj = Instantiate(bossStrongMan, new Vector3(2072, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj3.name = "BossStrongMan";
-			obj3.GetComponent<BossStrongMan>().direction = right;
-			GameObject obj4 = Instantiate(bossMagic, new Vector3(1432, -80, transform.position.z),
+			bossStrongManObj.name = "BossStrongMan";
+			bossStrongManObj.GetComponent<BossStrongMan>().direction = right;
+			GameObject bossMagicObj = Instantiate(bossMagic, new Vector3(1432, -80, transform.position.z),
 										transform.rotation) as GameObject;
-			obj4.name = "BossMagic";
-			obj4.GetComponent<BossMagic>().direction = right;
-			GameObject obj5 = Instantiate(bossMaster, new Vector3(792, -80, transform.position.z),
+			bossMagicObj.name = "BossMagic";
+			bossMagicObj.GetComponent<BossMagic>().direction = right;
+			GameObject bossMasterObj = Instantiate(bossMaster, new Vector3(792, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj5.name = "BossMaster";
-			obj5.GetComponent<BossMaster>().direction = right;
-			GameObject obj6 = Instantiate(bossJiangShi, new Vector3(152, -80, transform.position.z),
+			bossMasterObj.name = "BossMaster";
+			bossMasterObj.GetComponent<BossMaster>().direction = right;
+			GameObject bossJiangShiObj = Instantiate(bossJiangShi, new Vector3(152, -80, transform.position.z),
 									transform.rotation) as GameObject;
-			obj6.name = "BossJiangShi";
-			obj6.GetComponent<BossJiangShi>().direction = right;
+			bossJiangShiObj.name = "BossJiangShi";
+			bossJiangShiObj.GetComponent<BossJiangShi>().direction = right;
 		}
 	}
 	
@@ -478,15 +478,15 @@ public class EnemyRespawn : RespawnSystem {
 		if (!rspnJiangShi) {
 			rspnJiangShi = true;
 			if (Data.floor == 8 || Data.floor == 10) {
-				GameObject obj1 = Instantiate(jiangShi, new Vector3(4302, -80, transform.position.z),
+				GameObject jiangShiObj = Instantiate(jiangShi, new Vector3(4302, -80, transform.position.z),
 										transform.rotation) as GameObject;
-				obj1.name = "JiangShi";
-				obj1.GetComponent<JiangShi>().direction = left;
+				jiangShiObj.name = "JiangShi";
+				jiangShiObj.GetComponent<JiangShi>().direction = left;
 			} else if (Data.floor == 9 || Data.floor == 11) {
-				GameObject obj2 = Instantiate(jiangShi, new Vector3(-318, -80, transform.position.z),
+				GameObject jiangShiObj = Instantiate(jiangShi, new Vector3(-318, -80, transform.position.z),
 										transform.rotation) as GameObject;
-				obj2.name = "JiangShi";
-				obj2.GetComponent<JiangShi>().direction = right;
+				jiangShiObj.name = "JiangShi";
+				jiangShiObj.GetComponent<JiangShi>().direction = right;
 			}
 		}
 	}
@@ -820,10 +820,10 @@ public class EnemyRespawn : RespawnSystem {
 	void RspnJS() {
 		bossDelay = false;
 		bossName = "BossJiangShi";
-		GameObject obj1 = Instantiate(bossJiangShi, new Vector3(-78, -80, transform.position.z),
+		GameObject bossJiangShiObj = Instantiate(bossJiangShi, new Vector3(-78, -80, transform.position.z),
 								transform.rotation) as GameObject;
-		obj1.name = "BossJiangShi";
-		obj1.GetComponent<BossJiangShi>().direction = right;
+		bossJiangShiObj.name = "BossJiangShi";
+		bossJiangShiObj.GetComponent<BossJiangShi>().direction = right;
 	}
 	
 	void Test() {

@@ -62,14 +62,14 @@ public class ExClearUncle1 : GameSystem
 			step = 3;
 			// Spawns 320 + 10 to the left, off a 640-wide view centred on the uncle, and stops 44
 			// left of him.
-			GameObject go = Instantiate(exClearWife1, new Vector3(transform.position.x - 320 - 10, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-			go.name = "ExClearWife1";
-			go.GetComponent<ExClearWife1>().direction = right;
-			go.GetComponent<ExClearWife1>().arrivePoint = transform.position.x - 44;
-			GameObject go1 = Instantiate(exClearSon1, new Vector3(transform.position.x + 320 + 8, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-			go1.name = "ExClearSon1";
-			go1.GetComponent<ExClearSon1>().direction = left;
-			go1.GetComponent<ExClearSon1>().arrivePoint = transform.position.x + 42;
+			GameObject wife = Instantiate(exClearWife1, new Vector3(transform.position.x - 320 - 10, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+			wife.name = "ExClearWife1";
+			wife.GetComponent<ExClearWife1>().direction = right;
+			wife.GetComponent<ExClearWife1>().arrivePoint = transform.position.x - 44;
+			GameObject son = Instantiate(exClearSon1, new Vector3(transform.position.x + 320 + 8, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+			son.name = "ExClearSon1";
+			son.GetComponent<ExClearSon1>().direction = left;
+			son.GetComponent<ExClearSon1>().arrivePoint = transform.position.x + 42;
 		}
 		else if (step == 3 && wifeSon == 2)
 		{

@@ -82,21 +82,21 @@ public class ExClearUncle2 : GameSystem
 				Instantiate(exClearBomb, new Vector3(transform.position.x + 174, 80, 10), transform.rotation).name = "ExClearBomb";
 				Instantiate(exClearBomb, new Vector3(transform.position.x + 218, 80, 10), transform.rotation).name = "ExClearBomb";
 				Instantiate(exClearBomb, new Vector3(transform.position.x + 262, 80, 10), transform.rotation).name = "ExClearBomb";
-				GameObject go = Instantiate(exClearDragon, new Vector3(transform.position.x - 218, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-				go.name = "ExClearDragon";
-				go.GetComponent<ExClearDragon>().direction = right;
-				GameObject go1 = Instantiate(exClearDragon, new Vector3(transform.position.x + 218, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-				go1.name = "ExClearDragon";
-				go1.GetComponent<ExClearDragon>().direction = left;
+				GameObject leftDragon = Instantiate(exClearDragon, new Vector3(transform.position.x - 218, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+				leftDragon.name = "ExClearDragon";
+				leftDragon.GetComponent<ExClearDragon>().direction = right;
+				GameObject rightDragon = Instantiate(exClearDragon, new Vector3(transform.position.x + 218, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+				rightDragon.name = "ExClearDragon";
+				rightDragon.GetComponent<ExClearDragon>().direction = left;
 				// Snakes start 16 past the view edge and stop 272 from centre, just inside it.
-				GameObject go2 = Instantiate(exClearSnake, new Vector3(transform.position.x - 320 - 16, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-				go2.name = "ExClearSnake";
-				go2.GetComponent<ExClearSnake>().direction = right;
-				go2.GetComponent<ExClearSnake>().arrivePoint = transform.position.x - 272;
-				GameObject go3 = Instantiate(exClearSnake, new Vector3(transform.position.x + 320 + 16, transform.position.y, transform.position.z), transform.rotation) as GameObject;
-				go3.name = "ExClearSnake";
-				go3.GetComponent<ExClearSnake>().direction = left;
-				go3.GetComponent<ExClearSnake>().arrivePoint = transform.position.x + 272;
+				GameObject leftSnake = Instantiate(exClearSnake, new Vector3(transform.position.x - 320 - 16, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+				leftSnake.name = "ExClearSnake";
+				leftSnake.GetComponent<ExClearSnake>().direction = right;
+				leftSnake.GetComponent<ExClearSnake>().arrivePoint = transform.position.x - 272;
+				GameObject rightSnake = Instantiate(exClearSnake, new Vector3(transform.position.x + 320 + 16, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+				rightSnake.name = "ExClearSnake";
+				rightSnake.GetComponent<ExClearSnake>().direction = left;
+				rightSnake.GetComponent<ExClearSnake>().arrivePoint = transform.position.x + 272;
 				timer = endDelay;
 				Instantiate(sndEnding).name = "SndEnding";
 			}

@@ -23,9 +23,9 @@ public class ExOpObj : GameSystem
 		exitPoint = go.transform.position.x - 320 - 414;
 
 		// sound
-		GameObject go1 = Instantiate(sndOpFootStep) as GameObject;
-		go1.name = "SndOpFootStep";
-		go1.transform.parent = gameObject.transform;
+		GameObject footStep = Instantiate(sndOpFootStep) as GameObject;
+		footStep.name = "SndOpFootStep";
+		footStep.transform.parent = gameObject.transform;
 		Instantiate(sndOpening).name = "SndOpening";
 	}
 	

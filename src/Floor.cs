@@ -309,19 +309,19 @@ void Refresh()
 {
 	if(active && GameObject.FindWithTag("Player"))
 	{
-		GameObject g = GameObject.FindWithTag("Player");
+		GameObject player = GameObject.FindWithTag("Player");
 		
 		// The camera follows the player only while the player is inside the borders. The borders
 		// are offset by 0.5 to match the half-unit camera position.
-		if(g.transform.position.x >= bordCamLeft - 0.5f && g.transform.position.x <= bordCamRight - 0.5f) MoveX(g.transform.position.x + 0.5f);
+		if(player.transform.position.x >= bordCamLeft - 0.5f && player.transform.position.x <= bordCamRight - 0.5f) MoveX(player.transform.position.x + 0.5f);
 		
 		// If the camera is past a border, or the player has walked past it, the camera is snapped
 		// to the border. This keeps it from sticking short of the edge on a fast move.
-		if(this.transform.position.x < bordCamLeft || (g.transform.position.x < bordCamLeft - 0.5f && this.transform.position.x > bordCamLeft))
+		if(this.transform.position.x < bordCamLeft || (player.transform.position.x < bordCamLeft - 0.5f && this.transform.position.x > bordCamLeft))
 		{
 			MoveX(bordCamLeft);
 		}
-		if(this.transform.position.x > bordCamRight || (g.transform.position.x > bordCamRight - 0.5f && this.transform.position.x < bordCamRight))
+		if(this.transform.position.x > bordCamRight || (player.transform.position.x > bordCamRight - 0.5f && this.transform.position.x < bordCamRight))
 		{
 			MoveX(bordCamRight);
 		}
@@ -689,11 +689,11 @@ void PlayerDie()
 				
 				playerDieTimer = playerDieDelay3;
 				
-				GameObject[] g = GameObject.FindGameObjectsWithTag("Enemy");
-				foreach(GameObject go in g) go.SendMessage("ToEndDisappear");
+				GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+				foreach(GameObject go in enemies) go.SendMessage("ToEndDisappear");
 				
-				GameObject[] g1 = GameObject.FindGameObjectsWithTag("Catcher");
-				foreach(GameObject go in g1) go.SendMessage("ToEndDisappear");
+				GameObject[] catchers = GameObject.FindGameObjectsWithTag("Catcher");
+				foreach(GameObject go in catchers) go.SendMessage("ToEndDisappear");
 			}
 		}
 		else if(playerDieStep == 2 && playerDieTimer <= 0.0f)
@@ -835,8 +835,8 @@ void Pause()
 			// timeScale 0 freezes Time.deltaTime, so every timer here stops while paused.
 			Time.timeScale = 0;
 				
-			GameObject g = GameObject.FindWithTag("Player");
-			g.GetComponent<Uncle>().active = false;
+			GameObject player = GameObject.FindWithTag("Player");
+			player.GetComponent<Uncle>().active = false;
 				
 			GameObject go = Instantiate(pauseScreen, new Vector3(this.transform.position.x - 0.5f, this.transform.position.y + 0.5f, -8), this.transform.rotation) as GameObject;
 			go.name = "PauseScreen";
@@ -851,8 +851,8 @@ void Pause()
 				
 			Time.timeScale = 1;
 				
-			GameObject g = GameObject.FindWithTag("Player");
-			g.GetComponent<Uncle>().active = true;
+			GameObject player = GameObject.FindWithTag("Player");
+			player.GetComponent<Uncle>().active = true;
 				
 			Destroy(this.transform.Find("PauseScreen").gameObject);
 		}

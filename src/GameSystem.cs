@@ -46,19 +46,19 @@ public class GameSystem : MonoBehaviour {
 		if (hspeed <= -1.0f || hspeed >= 1.0f) {
 			// Floor rounds toward negative infinity: -1.3 moves -2 and leaves +0.7, so negative
 			// speeds still add up correctly.
-			float intAbsSpeed = Mathf.Floor (hspeed);
+			float intSpeed = Mathf.Floor (hspeed);
 			
-			transform.Translate (intAbsSpeed, 0, 0);
+			transform.Translate (intSpeed, 0, 0);
 			
-			hspeed -= intAbsSpeed;
+			hspeed -= intSpeed;
 		}
 		
 		if (vspeed <= -1.0f || vspeed >= 1.0f) {
-			float intAbsSpeed = Mathf.Floor (vspeed);
+			float intSpeed = Mathf.Floor (vspeed);
 			
-			transform.Translate (0, intAbsSpeed, 0);
+			transform.Translate (0, intSpeed, 0);
 			
-			vspeed -= intAbsSpeed;
+			vspeed -= intSpeed;
 		}
 	}
 	
@@ -122,12 +122,12 @@ public class GameSystem : MonoBehaviour {
 	}
 	
 	public void Score (GameObject pScoreGet, float pScore) {
-		GameObject score = Instantiate (pScoreGet, new Vector3 (transform.position.x + scorex, transform.position.y + scorey, 20.0f), transform.rotation) as GameObject;
+		GameObject scoreObj = Instantiate (pScoreGet, new Vector3 (transform.position.x + scorex, transform.position.y + scorey, 20.0f), transform.rotation) as GameObject;
 		
-		score.name = "Score";
+		scoreObj.name = "Score";
 		
 		// The prefab must carry a ScoreGet component, or this throws.
-		score.GetComponent<ScoreGet> ().score = pScore;
+		scoreObj.GetComponent<ScoreGet> ().score = pScore;
 	}
 	
 	public void ToStop () {

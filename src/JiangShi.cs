@@ -264,17 +264,17 @@ public class JiangShi : GameSystem {
 			if(biteStep == 0 && !spAnim.IsPlaying("JiangShiBite1")){
 				biteStep = 1;
 
-				GameObject colBite4 = Instantiate(colBite, 
+				GameObject colBiteObj = Instantiate(colBite, 
 				                                  new Vector3(transform.position.x + colBitex * direction, 
 				            														transform.position.y, 
 				            														transform.position.z), 
 				                                  transform.rotation) as GameObject;
 
-				colBite4.name = "JiangShiColBite";
+				colBiteObj.name = "JiangShiColBite";
 
 				// Parented so DestroyAttCol can find it by name under this object and so it moves
 				// with the body.
-				colBite4.transform.parent = gameObject.transform;
+				colBiteObj.transform.parent = gameObject.transform;
 
 				spAnim.Play("JiangShiBite2");
 
@@ -489,13 +489,13 @@ public class JiangShi : GameSystem {
 	}
 
 	void MyHitEff(GameObject pHit){
-		GameObject hit = Instantiate(pHit, 
+		GameObject hitObj = Instantiate(pHit, 
 		                             new Vector3(transform.position.x + hitx, 
 		                                         ground + hity, 
 		                                         -5.0f), 
 		                             transform.rotation) as GameObject;
 
-		hit.name = "Hit";
+		hitObj.name = "Hit";
 	}
 	
 	void DestroyAttCol(){

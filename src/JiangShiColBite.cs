@@ -18,8 +18,8 @@ public class JiangShiColBite : GameSystem {
 			
 			other.gameObject.SendMessage("Hit");
 
-			GameObject hit5 = Instantiate(hit, new Vector3(transform.position.x, transform.position.y + 48.0f, transform.position.z), transform.rotation) as GameObject;
-			hit5.name = "Hit";			
+			GameObject hitObj = Instantiate(hit, new Vector3(transform.position.x, transform.position.y + 48.0f, transform.position.z), transform.rotation) as GameObject;
+			hitObj.name = "Hit";			
 		}
 	}
 

@@ -41,8 +41,8 @@ public class Knife : GameSystem {
 
 			Data.playerHP -= 20.0f;
 			
-			GameObject hit3 = Instantiate(hit, new Vector3(transform.position.x, transform.position.y, -5.0f), transform.rotation) as GameObject;
-			hit3.name = "Hit";
+			GameObject hitObj = Instantiate(hit, new Vector3(transform.position.x, transform.position.y, -5.0f), transform.rotation) as GameObject;
+			hitObj.name = "Hit";
 			
 			other.gameObject.SendMessage("Hit");
 			

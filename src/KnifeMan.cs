@@ -132,30 +132,30 @@ public class KnifeMan : GameSystem {
 					if(throwMode == 0){
 						knifey = 60.0f;
 						
-						GameObject knife1 = Instantiate(knife, 
+						GameObject knifeObj = Instantiate(knife, 
 						                           new Vector3(transform.position.x + knifex * direction, 
 						                                       transform.position.y + knifey, 
 						                                       -5.0f), 
 						                           transform.rotation) as GameObject;
 						
-						knife1.name = "Knife";
+						knifeObj.name = "Knife";
 						
-						knife1.GetComponent<Knife>().direction = direction;
+						knifeObj.GetComponent<Knife>().direction = direction;
 						
 						sp.SetSprite(sp.atlas, sp.atlas.GetIndexByName("KnifeManThrowUp2"));
 
 					}else if(throwMode == 1){
 						knifey = 16.0f;
 						
-						GameObject knife2 = Instantiate(knife, 
+						GameObject knifeObj = Instantiate(knife, 
 						                           new Vector3(transform.position.x + knifex * direction, 
 						                                       transform.position.y + knifey, 
 						                                       -5.0f), 
 						                           transform.rotation) as GameObject;
 						
-						knife2.name = "Knife";
+						knifeObj.name = "Knife";
 						
-						knife2.GetComponent<Knife>().direction = direction;
+						knifeObj.GetComponent<Knife>().direction = direction;
 						
 						sp.SetSprite(sp.atlas, sp.atlas.GetIndexByName("KnifeManThrowDown2"));
 					}
@@ -444,14 +444,14 @@ public class KnifeMan : GameSystem {
 	}
 
   void Die(){
-		GameObject knifeManDie2 = Instantiate(knifeManDie, 
+		GameObject knifeManDieObj = Instantiate(knifeManDie, 
 		                                     new Vector3(transform.position.x, 
 		                                                 transform.position.y + 8.0f, -10.0f), 
 		                                     transform.rotation) as GameObject;
 		
-		knifeManDie2.name = "KnifeManDie";		
+		knifeManDieObj.name = "KnifeManDie";		
 		
-		knifeManDie2.GetComponent<ManDie>().direction = direction;
+		knifeManDieObj.GetComponent<ManDie>().direction = direction;
 
 		Destroy(gameObject);
 	}

@@ -651,9 +651,9 @@ public class RespawnSystem : GameSystem {
 				child4.name = "Child";
 				child4.GetComponent<Child>().direction = respawnDir;
 			} else {
-			GameObject man3 = Instantiate( pEnemy1, new Vector3(respawnX + respawnDist3*respawnDir*-1, -80, transform.position.z), transform.rotation) as GameObject;
-				man3.name = "Man";
-				man3.GetComponent<Man>().direction = respawnDir;
+			GameObject man4 = Instantiate( pEnemy1, new Vector3(respawnX + respawnDist3*respawnDir*-1, -80, transform.position.z), transform.rotation) as GameObject;
+				man4.name = "Man";
+				man4.GetComponent<Man>().direction = respawnDir;
 			}
 		}
 		
@@ -1008,9 +1008,9 @@ public class RespawnSystem : GameSystem {
 		// The fourth zombie is placed at the cumulative respawnDist3, so ExEnemy2 and ExEnemy3
 		// must have run first.
 		ExEnemy4 ();
-		GameObject man3 = Instantiate( pEnemy, new Vector3(respawnX + respawnDist3*respawnDir*-1, -80, transform.position.z), transform.rotation) as GameObject;
-			man3.name = "Zombie";
-			man3.GetComponent<Zombie>().direction = respawnDir;
+		GameObject zombie4 = Instantiate( pEnemy, new Vector3(respawnX + respawnDist3*respawnDir*-1, -80, transform.position.z), transform.rotation) as GameObject;
+			zombie4.name = "Zombie";
+			zombie4.GetComponent<Zombie>().direction = respawnDir;
 		
 	}
 }
