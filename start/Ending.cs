@@ -62,29 +62,29 @@ public static partial class Scenes
 		ExClearUncle1 uncle = Add<ExClearUncle1>(go);
 		uncle.sp = Sprite(go, 1f);
 
-		GameObject wife = Prefab("ExClearWife1", null);
-		ExClearWife1 wife1 = Add<ExClearWife1>(wife);
-		wife1.spAnim = Anim(wife, "WifeWalk");
-		wife1.sp = Sprite(wife, 1f);
-		wife1.sndOpFootStep = Snd("SndOpFootStep", true);
-		uncle.exClearWife1 = wife;
+		GameObject wife1 = Prefab("ExClearWife1", null);
+		ExClearWife1 wife1Script = Add<ExClearWife1>(wife1);
+		wife1Script.spAnim = Anim(wife1, "WifeWalk");
+		wife1Script.sp = Sprite(wife1, 1f);
+		wife1Script.sndOpFootStep = Snd("SndOpFootStep", true);
+		uncle.exClearWife1 = wife1;
 
-		GameObject son = Prefab("ExClearSon1", null);
-		ExClearSon1 son1 = Add<ExClearSon1>(son);
-		son1.spAnim = Anim(son, "SonWalk");
-		son1.sp = Sprite(son, 1f);
-		uncle.exClearSon1 = son;
+		GameObject son1 = Prefab("ExClearSon1", null);
+		ExClearSon1 son1Script = Add<ExClearSon1>(son1);
+		son1Script.spAnim = Anim(son1, "SonWalk");
+		son1Script.sp = Sprite(son1, 1f);
+		uncle.exClearSon1 = son1;
 
 		GameObject wife2 = Prefab("ExClearWife2", null);
-		ExClearWife2 wifeScript = Add<ExClearWife2>(wife2);
-		wifeScript.spAnim = Anim(wife2, null);
-		wifeScript.sp = Sprite(wife2, 0f);
+		ExClearWife2 wife2Script = Add<ExClearWife2>(wife2);
+		wife2Script.spAnim = Anim(wife2, null);
+		wife2Script.sp = Sprite(wife2, 0f);
 		uncle.exClearWife2 = wife2;
 
 		GameObject son2 = Prefab("ExClearSon2", null);
-		ExClearSon2 sonScript = Add<ExClearSon2>(son2);
-		sonScript.spAnim = Anim(son2, null);
-		sonScript.sp = Sprite(son2, 0f);
+		ExClearSon2 son2Script = Add<ExClearSon2>(son2);
+		son2Script.spAnim = Anim(son2, null);
+		son2Script.sp = Sprite(son2, 0f);
 		uncle.exClearSon2 = son2;
 
 		uncle.exClearUncle2 = ExClearUncle2Prefab();

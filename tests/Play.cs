@@ -33,8 +33,8 @@ public class Play
 	{
 		for (int i = 0; i < lines.Length; i++)
 		{
-			string[] p = lines[i].Split(' ');
-			Engine.Press(p[1], Engine.time + float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 0f);
+			string[] parts = lines[i].Split(' ');
+			Engine.Press(parts[1], Engine.time + float.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture), parts.Length > 2 ? float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture) : 0f);
 		}
 		return this;
 	}
