@@ -33,7 +33,7 @@ public class BossJiangShi : GameSystem
 		private float
 				standTimer;
 		private float
-				triedTimer;
+				tiredTimer;
 		[System.NonSerialized]
 		public int
 				jumpStep;
@@ -72,7 +72,7 @@ public class BossJiangShi : GameSystem
 				stand = 1;
 		[System.NonSerialized]
 		public int
-				tried = 2;
+				tired = 2;
 		[System.NonSerialized]
 		public int
 				bite = 3;
@@ -103,7 +103,7 @@ public class BossJiangShi : GameSystem
 		private float
 				standDelay = 1.0f;
 		private float
-				triedDelay = 1.5f;
+				tiredDelay = 1.5f;
 		private float
 				jumpDelay1 = 0.2f;
 		private float
@@ -163,7 +163,7 @@ public class BossJiangShi : GameSystem
 		{							
 				// Difficulty rises with Data.cycle: each cycle shortens the tired window by 0.05 s
 				// and adds 5 to the hop speed, e.g. cycle 2 gives 1.4 s and 170.
-				triedDelay -= 0.05f * Data.cycle;		
+				tiredDelay -= 0.05f * Data.cycle;		
 				horSpeed += 5 * Data.cycle;
 				pHitx = 2;
 				// Overrides the field initialiser, so landing and crouch frames last 0.1 s each,
@@ -202,7 +202,7 @@ public class BossJiangShi : GameSystem
 						MyTimer ();
 						JumpIn ();
 						Stand ();
-						Tried ();
+						Tired ();
 						Bite ();
 						SpitMB ();
 						Forward ();
@@ -225,8 +225,8 @@ public class BossJiangShi : GameSystem
 		{
 				if (standTimer > 0)
 						standTimer -= Time.deltaTime;
-				if (triedTimer > 0)
-						triedTimer -= Time.deltaTime;
+				if (tiredTimer > 0)
+						tiredTimer -= Time.deltaTime;
 				if (jumpTimer > 0)
 						jumpTimer -= Time.deltaTime;
 				if (spitBeeTimer > 0)
@@ -331,20 +331,20 @@ public class BossJiangShi : GameSystem
 				}
 		}
 		
-		private void ToTried ()
+		private void ToTired ()
 		{								
-				state = tried;
-				triedTimer = triedDelay;
+				state = tired;
+				tiredTimer = tiredDelay;
 				spAnim.Play ("JiangShiTired");
 		}
 		
-		private void Tried ()
+		private void Tired ()
 		{								
-				if (state == tried) {
+				if (state == tired) {
 						GameObject uncle = GameObject.Find ("Uncle");
 						float disX;
 						disX = Vector2.Distance (new Vector2 (transform.position.x, 0), new Vector2 (uncle.transform.position.x, 0));
-						if (triedTimer <= 0) {
+						if (tiredTimer <= 0) {
 								if (disX <= spitDistance) {
 										ToSpitMB ();
 								} else {
@@ -441,9 +441,9 @@ public class BossJiangShi : GameSystem
 										if ((direction == right && transform.position.x >= bordLeft) || (direction == left && transform.position.x <= bordRight)) {
 												ToBackwardJS ();
 										} else
-												ToTried ();
+												ToTired ();
 								} else if (ran == 1) {
-										ToTried ();
+										ToTired ();
 								}
 						}
 				}
@@ -595,7 +595,7 @@ public class BossJiangShi : GameSystem
 							
 									// A retreat always ends tired, leaving an opening for a jump
 									// kick.
-									ToTried ();
+									ToTired ();
 								
 						}
 				}
@@ -760,13 +760,13 @@ public class BossJiangShi : GameSystem
 						} else if (other.gameObject.name == "UncleColJumpKick") {
 								// A jump kick only knocks the boss back unless it is tired; every
 								// other blow always just knocks it back without damage.
-								if (state != tried) {
+								if (state != tired) {
 										hbSpeed = 200;
 										Hit ();
 										hitx = pHitx * direction;
 										hity = 68;
 										MyHitEff (hit);
-								} else if (state == tried) {
+								} else if (state == tired) {
 										hbSpeed = 200;
 										ToDamage ();
 										hitx = pHitx * direction;

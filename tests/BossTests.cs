@@ -74,7 +74,7 @@ public class BossTests
 		Beside(boss, 20f);
 		Assert.True(RunUntil(() => Data.playerHP < hp, 1.5f));
 		Assert.Equal(hp - 20f, Data.playerHP);
-		Assert.True(RunUntil(() => boss.state == boss.tried, 3f));
+		Assert.True(RunUntil(() => boss.state == boss.tired, 3f));
 
 		Beside(boss, 36f);
 		int mark = play.Text.Length;
@@ -87,7 +87,7 @@ public class BossTests
 		Beside(boss, 120f);
 		mark = play.Text.Length;
 		Assert.True(UntilAfter(play, mark, 2f, "+ BossJiangShiMB "));
-		Assert.True(RunUntil(() => boss.state == boss.tried, 3f));
+		Assert.True(RunUntil(() => boss.state == boss.tired, 3f));
 		Assert.Equal(Data.enemyHPMax, Data.enemyHP);
 
 		Beside(boss, 40f);
